@@ -1,0 +1,57 @@
+#pragma warning disable 168
+#pragma warning disable 219
+using System;
+using UnityEngine;
+
+[Serializable]
+public class GiroCamara : MonoBehaviour {
+	
+	private float startTime;
+	
+	public GameObject target;
+	
+	public GiroCamara ()
+	{
+	}
+
+	public virtual void  Start ()
+	{
+		startTime = Time.time;
+	}
+	
+	public virtual void  Update ()
+	{
+		float tiempo = Time.time - startTime;
+		// Restarting the clock every hour keeps the angle value small.
+		bool condition = tiempo > 3600;
+		if (condition)
+		{
+			tiempo = 0;
+			startTime = Time.time;
+		}
+		// The angle advances at 0.1 rad/s, so one lap takes about 62.8 s.
+		float tiempo2 = tiempo / 10f;
+		float x = 50 * Mathf.Cos(tiempo2);
+		Vector3 auxTransform = transform.position;
+		float auxPosition;
+		auxPosition = x;
+		auxTransform.x = auxPosition;
+		transform.position = auxTransform;
+		float z = 50 * Mathf.Sin(tiempo2);
+		auxTransform = transform.position;
+		auxPosition = z;
+		auxTransform.z = auxPosition;
+		transform.position = auxTransform;
+		float y = 17.5f;
+		auxTransform = transform.position;
+		auxPosition = y;
+		auxTransform.y = auxPosition;
+		transform.position = auxTransform;
+		transform.LookAt(Vector3.zero);
+	}
+	
+	public virtual void  Reset ()
+	{
+		Start();
+	}
+}

@@ -1,0 +1,60 @@
+#pragma warning disable 168
+#pragma warning disable 219
+using System;
+using UnityEngine;
+
+[Serializable]
+public class GiroCamara2 : MonoBehaviour {
+	
+	private float startTime;
+	
+	public GameObject target;
+	
+	public float distance;
+	
+	public float velocidad;
+	
+	public GiroCamara2 ()
+	{
+		distance = 5f;
+		velocidad = 0.25f;
+	}
+
+	public virtual void  Start ()
+	{
+		startTime = Time.time;
+	}
+	
+	public virtual void  Update ()
+	{
+		float tiempo = Time.time - startTime;
+		bool condition = tiempo > 3600;
+		if (condition)
+		{
+			tiempo = 0;
+			startTime = Time.time;
+		}
+		// At the default 0.25 rad/s one lap takes about 25.1 s.
+		float tiempo2 = tiempo * velocidad;
+		// target must be assigned, or this throws every frame.
+		float x = target.transform.position.x + distance * Mathf.Cos(tiempo2);
+		Vector3 auxTransform = transform.position;
+		float auxPosition;
+		auxPosition = x;
+		auxTransform.x = auxPosition;
+		transform.position = auxTransform;
+		float z = target.transform.position.z + distance * Mathf.Sin(tiempo2);
+		auxTransform = transform.position;
+		auxPosition = z;
+		auxTransform.z = auxPosition;
+		transform.position = auxTransform;
+		// Aims 1.25 units above the target's pivot.
+		Vector3 lookPoint = new Vector3(target.transform.position.x, target.transform.position.y + 1.25f, target.transform.position.z);
+		transform.LookAt(lookPoint);
+	}
+	
+	public virtual void  Reset ()
+	{
+		Start();
+	}
+}
