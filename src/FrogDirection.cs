@@ -1,0 +1,2 @@
+// The game's frog facing (Frog).
+public enum FrogDirection { Left, Right }

@@ -1,0 +1,2 @@
+// The game's kind of machine movement: Incremental, Animacion or Manual (Listener).
+public enum TipoMovimiento { Incremental, Animacion, Manual }
