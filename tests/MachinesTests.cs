@@ -3,35 +3,20 @@ using Xunit;
 
 public class MachinesTests
 {
-	static GameObject Camera()
-	{
-		var cam = new GameObject("Camera");
-		cam.AddComponent<Camera>();
-		cam.AddComponent<IslaBombaScript>();
-		cam.AddComponent<SmoothFollow2D>();
-		return cam;
-	}
-
 	[Fact]
 	public void PressingTheButtonBringsItsManualListenerToPosicion2()
 	{
-		Engine.Clear();
-		Camera();
-		var part = new GameObject("Puerta");
-		part.SetActive(false);
-		var listener = part.AddComponent<Listener>();
-		listener.tipo = TipoMovimiento.Manual;
-		listener.posicion1 = new Vector3(0, 0, 0);
-		listener.posicion2 = new Vector3(0, 3, 0);
-		listener.velocidad1 = listener.velocidad2 = 2f;
-		part.SetActive(true);
-		var button = new GameObject("Boton").AddComponent<Button>();
-		button.listeners = 1;
-		button.listener1 = part;
+		Scene.New();
+		var listener = Scene.Add<Listener>("Puerta", l => {
+			l.tipo = TipoMovimiento.Manual;
+			l.posicion2 = new Vector3(0, 3, 0);
+			l.velocidad1 = l.velocidad2 = 2f;
+		});
+		var button = Scene.Add<Button>("Boton", b => { b.listeners = 1; b.listener1 = listener.gameObject; });
 		Engine.Frame(0.02f);
 		button.Pulsar();
 		Engine.Run(4f, 0.02f);
-		Assert.True(Vector3.Distance(new Vector3(0, 3, 0), part.transform.position) < 0.01f);
+		Assert.True(Scene.Near(new Vector3(0, 3, 0), listener.transform.position));
 		Assert.Empty(Engine.Errors);
 	}
 }
