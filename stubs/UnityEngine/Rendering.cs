@@ -28,7 +28,7 @@ namespace UnityEngine
 		public Material[] materials
 		{
 			get { for (int i = 0; i < mats.Length; i++) Instance(i); return (Material[])mats.Clone(); }
-			set { mats = (Material[])value.Clone(); foreach (Material m in mats) instances.Add(m); }
+			set { mats = (Material[])value.Clone(); }
 		}
 
 		private void Instance(int i)
