@@ -51,8 +51,9 @@ public class HudTests
 		Assert.Equal(1000, Score("ScoreSol"));
 		Assert.Equal(1000, main.puntos);
 		Assert.True(circulo.GetComponent<Renderer>().enabled);
-		Engine.Run(1f, dt);
+		Engine.Frame(dt);
 		Assert.True(circulo == null);
+		Engine.Run(0.98f, dt);
 		Assert.Equal(0.5f, sol.transform.Find("Luz").light.intensity, 1);
 		Engine.Run(1.02f, dt);
 		Assert.True(sol == null);
@@ -174,6 +175,11 @@ public class HudTests
 		Engine.Frame(dt);
 		Assert.True(main.selectedCharacter == null);
 		Input.mousePosition = main.camera.WorldToScreenPoint(rabbit.transform.position);
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Input.PressMouseButton(0);
+		Engine.Frame(dt);
+		Assert.True(main.selectedCharacter == null);
+		Application.platform = RuntimePlatform.LinuxPlayer;
 		Input.PressMouseButton(0);
 		Engine.Frame(dt);
 		Assert.Same(rabbit, main.selectedCharacter);
@@ -226,6 +232,10 @@ public class HudTests
 		Engine.Frame(dt);
 		Assert.True(Scene.Near(new Vector3(0f, 1.9f, 9.5f), Hole(hole, 3)));
 		main.bombas[0].transform.position = new Vector3(2, 2, 10);
+		Engine.Frame(dt);
+		Assert.True(Scene.Near(new Vector3(1.9f, 1.9f, 9.5f), Hole(hole, 3)));
+		main.victoria = true;
+		main.bombas[0].transform.position = new Vector3(2, 3, 10);
 		Engine.Frame(dt);
 		Assert.True(Scene.Near(new Vector3(1.9f, 1.9f, 9.5f), Hole(hole, 3)));
 		Assert.Empty(Engine.Errors);
