@@ -34,7 +34,7 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 	public int presetTransIndexTo = 0;
 	public bool presetStartTransition = false;
 	public float presetTransitionTime = 3f;
-	public float presetTransitionCurrent = 1f;
+	public float presetTransitionCurrent = 0f;
 	public string presetSaveName = "my custom preset";
 	public bool presetToggleSave = false;
 	public string[] presetDataArray = null;
@@ -1265,6 +1265,7 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		string setPath = this.baseDir + this.presetFile;
 		System.IO.StreamWriter sw = new System.IO.StreamWriter(UnityEngine.Application.dataPath + "/" + setPath);
 		sw.AutoFlush = true;
+		bool written = false;
 
 		for (int n = 0; n < this.presetDataArray.Length; n++)
 		{
@@ -1272,14 +1273,14 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 			fetchDataString = useDataString.Substring(0, 20);
 			if ((fetchDataString != setText))
 			{
-				sw.Write(this.presetDataArray[n]);
-				// The separator is decided by position in the original array, not by what has been
-				// written. Skipping the last record can therefore leave a trailing newline, and
-				// the next split will see that as an empty line.
-				if ((n != (this.presetDataArray.Length - 1)))
+				// The separator goes before every record but the first one written, so the file
+				// never ends with a newline, even when the last record is the one skipped.
+				if (written)
 				{
 					sw.Write("\n");
 				}
+				sw.Write(this.presetDataArray[n]);
+				written = true;
 			}
 		}
 		sw.Close();
