@@ -21,11 +21,12 @@ public class SuimonoModule : MonoBehaviour
 		return surface != null ? surface.transform.position.y : 0f;
 	}
 
-	// Plays through the module's AudioSource at volume vol.z.
+	// Plays through the module's AudioSource, moved to position as Suimono moves its sound object, at volume vol.z.
 	public void AddSound(string soundType, Vector3 position, Vector3 vol)
 	{
 		AudioSource source = audio;
 		if (source == null) return;
+		source.transform.position = position;
 		source.volume = vol.z;
 		source.Play();
 	}
