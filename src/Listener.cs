@@ -254,7 +254,7 @@ public class Listener : MonoBehaviour {
 				float fracJourney = distCovered / journeyLength;
 				this.transform.position = Vector3.Lerp(startMarker, endMarker, fracJourney);
 			}
-			else if(Vector3.Angle(transform.eulerAngles, endRotationMarker) > 1.0f) { 
+			else if(Quaternion.Angle(transform.rotation, Quaternion.Euler(endRotationMarker)) > 1.0f) { 
 				if((bool)particle) particle.Play();
 				// Rotation reuses the same startTime as the position phase, so the time spent
 				// sliding already counts toward rotFracJourney; rotation may snap quickly once the
@@ -407,19 +407,17 @@ public class Listener : MonoBehaviour {
 		}
 		else if(tipo == TipoMovimiento.Animacion) {
 			estadoActual += 1;
-			// Past the last state, the sequence either wraps to 0 or stays on the last state. When
+			// Past the last state, the sequence either wraps to state 1 or stays on the last state. When
 			// it stays on the last state, estadoActual is unchanged, so the last clip and its
 			// sound are played again.
 			if(estadoActual > estados) {
 				if(repetirSecuencia) {
-					estadoActual = 0;
+					estadoActual = 1;
 				}
 				else {
 					estadoActual -= 1;
 				}
 			}
-			// State 0, reached after wrapping, matches no case, so that activation plays nothing;
-			// the next one starts state 1.
 			switch(estadoActual) {
 				case 1:
 					// Only state 1 forces playback speed to 1, because Reset sets that clip's
@@ -768,9 +766,7 @@ public class Listener : MonoBehaviour {
 				speed = velocidadVolver;
 				
 				journeyLength = Vector3.Distance(startMarker, endMarker);
-				// Unlike the activation paths, this uses Vector3.Angle on the Euler triples
-				// instead of Quaternion.Angle, so the value can differ for the same pair of poses.
-				rotationLength = Vector3.Angle(startRotationMarker, endRotationMarker);
+				rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
 				if((bool)sonidoVolver) {
 					this.audio.loop = sonidoVolverBucle;
 					this.audio.clip = sonidoVolver;
