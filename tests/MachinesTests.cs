@@ -216,4 +216,166 @@ public class MachinesTests
 		Assert.Equal(new[] { true, true, false }, cols.Select(c => Physics.GetIgnoreCollision(c, joint.collider)));
 		Assert.Empty(Engine.Errors);
 	}
+
+	// Rules the jobs rest on: branches and their faults.
+
+	[Fact]
+	public void ButtonVariantsEspecial19MisterioAndReset()
+	{
+		Scene.New();
+		PlayerPrefs.SetFloat("FXVolume", 30f);
+		var misterios = Scene.Add<Misterio>("Misterios");
+		var p = Scene.Add<Probe>("Puerta");
+		var b19 = Scene.Add<Button>("B19", b => { b.especial19 = true; b.listeners = 1; b.listener1 = p.gameObject; });
+		var bm = Scene.Add<Button>("Interrogante", b => { b.misterio = true; b.gameObject.AddComponent<AudioSource>().clip = Clip("m"); b.listeners = 1; b.listener1 = p.gameObject; });
+		Engine.Frame(0.01f);
+		b19.Pulsar();
+		bm.Pulsar();
+		bm.NoPulsar();
+		Engine.Run(0.2f, 0.01f);
+		Assert.True(misterios.misterios[0]);
+		Assert.Equal(0.3f, bm.audio.played.Single().Value, 3);
+		Assert.Equal(-0.48f, bm.transform.localPosition.z, 3);
+		b19.Reset();
+		Engine.Run(0.05f, 0.01f);
+		Assert.True(Scene.Near(Vector3.zero, b19.transform.localPosition));
+		Assert.Equal(new[] { "Activar2 B19", "Activar Interrogante" }, p.got);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ManualListenerStaysAtTheEndReturnsAtVelocidadVolverAndResets()
+	{
+		Scene.New();
+		Quaternion r1 = Quaternion.Euler(0, 0, 10), r2 = Quaternion.Euler(0, 0, 100);
+		var l = Manual(m => {
+			m.posicion2 = Vector3.zero; m.rotacion1 = new Vector3(0, 0, 10); m.rotacion2 = new Vector3(0, 0, 100);
+			m.volver = true; m.velocidadVolver = 10f; m.transform.rotation = Quaternion.Euler(0, 0, 10);
+		});
+		Engine.Frame(0.02f);
+		l.Activar(null);
+		Engine.Run(6f, 0.02f);
+		l.Activar(null);
+		Engine.Run(1f, 0.02f);
+		Assert.True(Quaternion.Angle(r2, l.transform.rotation) < 1f);
+		l.Desactivar();
+		Engine.Frame(0.02f);
+		Assert.True(Quaternion.Angle(r1, l.transform.rotation) > 80f);
+		Engine.Run(6f, 0.02f);
+		Assert.True(Quaternion.Angle(r1, l.transform.rotation) < 1f);
+		l.Activar(null);
+		Engine.Run(0.5f, 0.02f);
+		l.Reset();
+		Engine.Run(0.5f, 0.02f);
+		Assert.True(Quaternion.Angle(r1, l.transform.rotation) < 0.01f && l.transform.position == Vector3.zero);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AnimacionListenerResetHoldsTheFirstFrameAndDesactivarPlaysVolver()
+	{
+		Scene.New();
+		var volver = Clip("volver");
+		var l = Scene.Add<Listener>("Compuerta", m => {
+			m.tipo = TipoMovimiento.Animacion; m.volver = true; m.sonidoVolver = volver;
+			m.animacion1 = new AnimationClip { name = "abrir" }; m.animacionVolver = new AnimationClip { name = "cerrar" };
+		});
+		Engine.Frame(0.02f);
+		l.Activar(null);
+		Engine.Run(0.5f, 0.02f);
+		l.Reset();
+		Engine.Run(0.5f, 0.02f);
+		AnimationState abrir = l.animation["abrir"];
+		Assert.True(!l.animation.isPlaying && abrir.time == 0 && l.animation.clip == abrir.clip);
+		l.Activar(null);
+		Engine.Run(0.5f, 0.02f);
+		Assert.Equal(0.5f, abrir.time, 2);
+		l.Desactivar();
+		Assert.True(l.animation.IsPlaying("cerrar"));
+		Assert.Equal(volver, l.audio.played.Last().Key);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void IncrementalListenerStopsForAnotherButtonTurnsBigDeltasFasterAndResets()
+	{
+		Scene.New();
+		var boton = new GameObject("Manivela");
+		var l = Incremental(boton, 180f);
+		Engine.Frame(0.02f);
+		l.Activar(boton);
+		Engine.Run(1f, 0.02f);
+		l.Activar(new GameObject("Otro"));
+		Engine.Run(1f, 0.02f);
+		Assert.InRange(Turned(l), 39f, 41f);
+		Assert.Equal(Turned(l), l.signedAngle(Quaternion.identity, l.transform.rotation), 2);
+		Assert.Equal(Turned(l), l.unsignedAngle(l.transform.rotation, Quaternion.identity), 2);
+		Assert.Equal(30f, l.signedAngle(Quaternion.identity, Quaternion.Euler(-30, 0, 45)), 2);
+		Assert.Equal(-160f, l.signedAngle(Quaternion.identity, Quaternion.Euler(-200, 0, 0)), 2);
+		l.Reset();
+		Engine.Run(1f, 0.02f);
+		Assert.Equal(0f, Turned(l));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void CameraZoomsOutOnLevel17And19OnlyAndVictoryStopsTheParts()
+	{
+		var isla = Scene.New();
+		isla.selectedCharacter = new GameObject("Conejo");
+		isla.otroZoomOut = new Vector3(1, 1, -40); isla.otroZoomOut2 = new Vector3(2, 2, -50);
+		var follow = isla.GetComponent<SmoothFollow2D>();
+		var z = new Vector3(0, 10, -30);
+		var l = Manual(m => { m.zoomOut = true; m.zoomOutPosition = z; m.volver = true; });
+		Engine.Frame(0.02f);
+		l.Activar(null);
+		Assert.True(isla.transform.position == z && follow.target == null);
+		l.Desactivar();
+		Assert.Equal(isla.selectedCharacter.transform, follow.target);
+		isla.level = 17;
+		isla.transform.position = Vector3.zero;
+		l.Desactivar();
+		Assert.True(isla.transform.position == z && follow.target == null);
+		Engine.Run(isla.delay + 0.1f, 0.02f);
+		Assert.Equal(isla.selectedCharacter.transform, follow.target);
+		isla.level = 19; isla.numeroJugadores = 2;
+		var l19 = Manual(null);
+		l19.Activar(null);
+		Assert.Equal(isla.otroZoomOut, isla.transform.position);
+		l19.Activar2(null);
+		Assert.Equal(isla.otroZoomOut2, isla.transform.position);
+		isla.Victoria();
+		Engine.Run(2f, 0.02f);
+		Assert.Equal(Vector3.zero, l19.transform.position);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void SubiBajaWithButtonStopsMidPathResetRestartsAndAplastadorCrushesOnlyArmed()
+	{
+		Scene.New();
+		var s = Scene.Add<SubiBaja>("Prensa", m => { m.posicion1 = new Vector3(0, 5, 0); m.pausa1 = m.pausa2 = 0.5f; m.tiempo1 = m.tiempo2 = 2f; m.conButton = true; });
+		Engine.Run(2f, 0.02f);
+		Assert.Equal(5f, s.transform.position.y);
+		s.Activar();
+		Engine.Run(1f, 0.02f);
+		s.Desactivar();
+		float y = s.transform.position.y;
+		Engine.Run(1f, 0.02f);
+		Assert.InRange(y, 2f, 3f);
+		Assert.Equal(y, s.transform.position.y);
+		s.Activar();
+		Engine.Run(0.5f, 0.02f);
+		Assert.True(s.transform.position.y < 2f);
+		s.Reset();
+		Engine.Run(0.6f, 0.02f);
+		Assert.InRange(s.transform.position.y, 4.7f, 5f);
+		var ap = Scene.Add<Aplastador>("Aplastador");
+		var conejo = Scene.Add<Probe>("Conejo", p => p.gameObject.AddComponent<BoxCollider>());
+		ap.SendMessage("OnTriggerEnter", conejo.collider);
+		ap.aplastante = true;
+		ap.SendMessage("OnTriggerEnter", conejo.collider);
+		Assert.Equal(new[] { "Aplastar" }, conejo.got);
+		Assert.Empty(Engine.Errors);
+	}
 }
