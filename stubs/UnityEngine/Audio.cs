@@ -20,7 +20,6 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public float time { get { return playTime; } }
 

@@ -11,11 +11,9 @@ namespace UnityEngine
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+		public Vector3 min { get { return m_Center - m_Extents; } }
+		public Vector3 max { get { return m_Center + m_Extents; } }
 
-		public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
 
 		public bool Contains(Vector3 p)
 		{
@@ -25,21 +23,7 @@ namespace UnityEngine
 
 		public void Expand(float amount) { m_Extents += Vector3.one * (amount * 0.5f); }
 		public Vector3 ClosestPoint(Vector3 p) { return Vector3.Max(min, Vector3.Min(max, p)); }
-		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
-		public void Encapsulate(Bounds bounds) { Encapsulate(bounds.min); Encapsulate(bounds.max); }
 
-		public float SqrDistance(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			float d = 0f;
-			for (int i = 0; i < 3; i++)
-			{
-				float v = point[i];
-				if (v < lo[i]) d += (lo[i] - v) * (lo[i] - v);
-				else if (v > hi[i]) d += (v - hi[i]) * (v - hi[i]);
-			}
-			return d;
-		}
 
 		// Slab test: distance along the ray to the entry point, 0 when the origin is inside.
 		public bool IntersectRay(Ray ray, out float distance)

@@ -72,9 +72,7 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
-		public bool HasProperty(string name) { return vectors.ContainsKey(name) || floats.ContainsKey(name) || textures.ContainsKey(name); }
 		public void SetColor(string name, Color value) { vectors[name] = value; }
 		public Color GetColor(string name) { Color c; return vectors.TryGetValue(name, out c) ? c : new Color(0, 0, 0, 0); }
 		public void SetVector(string name, Vector4 value) { vectors[name] = value; }
@@ -101,7 +99,6 @@ namespace UnityEngine
 			return s;
 		}
 		public static void SetGlobalFloat(string name, float value) { globals[name] = value; }
-		public static float GetGlobalFloat(string name) { float f; return globals.TryGetValue(name, out f) ? f : 0f; }
 		internal static void Reset() { globals.Clear(); }
 	}
 
