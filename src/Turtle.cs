@@ -8,12 +8,12 @@ public class Turtle : MonoBehaviour
 	/// <summary>Kebra has already parented the turtle to itself; kinematic, it rides the bird.</summary>
 	public virtual void TakeByBird()
 	{
-		if (rigidbody != null) rigidbody.isKinematic = true;
+		rigidbody.isKinematic = true;
 	}
 
 	public virtual void UnTakeByBird()
 	{
 		transform.parent = null;
-		if (rigidbody != null) rigidbody.isKinematic = false;
+		rigidbody.isKinematic = false;
 	}
 }
