@@ -20,11 +20,7 @@ namespace UnityEngine
 		}
 		public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); } }
 
-		public Material material
-		{
-			get { Instance(0); return sharedMaterial; }
-			set { sharedMaterial = value; instances.Add(value); }
-		}
+		public Material material { get { Instance(0); return sharedMaterial; } }
 		public Material[] materials
 		{
 			get { for (int i = 0; i < mats.Length; i++) Instance(i); return (Material[])mats.Clone(); }
