@@ -817,11 +817,11 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 {
                                     ((global::UnityEngine.Component)this).transform.Rotate(((global::UnityEngine.Component)this).transform.right, -7.5F * global::UnityEngine.Time.deltaTime * 57.29578F, global::UnityEngine.Space.World);
                                     this.giradoLanzamiento += 7.5F * global::UnityEngine.Time.deltaTime;
-                                    // Past 6.3 rad the extra rotation is turned back and the
-                                    // counter clamped. 360.9634 is 6.3 rad expressed in degrees.
+                                    // Past 6.3 rad the overshoot, in degrees, is turned back and
+                                    // the counter clamped. 360.9634 is 6.3 rad expressed in degrees.
                                     if (!(this.giradoLanzamiento <= 6.3F))
                                     {
-                                        ((global::UnityEngine.Component)this).transform.Rotate(((global::UnityEngine.Component)this).transform.right, this.giradoLanzamiento - 360.9634F, global::UnityEngine.Space.World);
+                                        ((global::UnityEngine.Component)this).transform.Rotate(((global::UnityEngine.Component)this).transform.right, this.giradoLanzamiento * 57.29578F - 360.9634F, global::UnityEngine.Space.World);
                                         this.giradoLanzamiento = 6.3F;
                                     }
                                 }

@@ -392,6 +392,7 @@ public class Listener : MonoBehaviour {
 				// Resets the accumulated turn so each press rotates a fresh deltaRotacion from the
 				// current pose.
 				rotated = 0;
+				moving = true;
 				Debug.Log("Desde " + startRotationMarker + " hasta " + endRotationMarker + " con estadoActual = " + estadoActual);
 				speed = velocidad1;
 				journeyLength = Vector3.Distance(startMarker, endMarker);
@@ -758,6 +759,7 @@ public class Listener : MonoBehaviour {
 				// The state is set to 1, not 0, because Manual parts treat state 1 as resting at
 				// posicion1; the next activation then moves to state 2.
 				estadoActual = 1;
+				moving = true;
 				startTime = Time.time;
 				startMarker = transform.position;
 				endMarker = posicion1;
@@ -785,8 +787,10 @@ public class Listener : MonoBehaviour {
 		if (tipo == TipoMovimiento.Animacion) {
 			estadoActual = 0;
 			
-			// Shows the first frame of animacion1 without playing it: speed 0 plus Sample applies
-			// normalizedTime 0, then the state is disabled so it does not keep driving the object.
+			// Shows the first frame of animacion1 without playing it: the current state's clip is
+			// stopped, speed 0 plus Sample applies normalizedTime 0, then the state is disabled so
+			// it does not keep driving the object.
+			this.animation.Stop();
 			AnimationState state = this.animation[animacion1.name];
 			if(state) {
 				state.enabled = true;

@@ -52,13 +52,20 @@ public class MainScript : MonoBehaviour
 		if (!resetables.Contains(go)) resetables.Add(go);
 	}
 
-	/// <summary>Restarts the level: clears its outcome and sends "Reset" to every registered object.</summary>
+	/// <summary>Parts with a Reset that do not register themselves; ResetLevel finds them in the scene.</summary>
+	private static readonly Type[] resetableTypes = { typeof(Button), typeof(Listener), typeof(SubiBaja), typeof(Caja), typeof(Frog), typeof(GiroCamara), typeof(GiroCamara2) };
+
+	/// <summary>Restarts the level: clears its outcome and sends "Reset" once to every registered or resettable object.</summary>
 	public virtual void ResetLevel()
 	{
 		derrota = false;
 		victoria = false;
 		explosition = Vector3.zero;
-		foreach (GameObject go in resetables.ToArray())
+		List<GameObject> targets = new List<GameObject>(resetables);
+		foreach (Type type in resetableTypes)
+			foreach (Component found in FindObjectsOfType(type))
+				if (!targets.Contains(found.gameObject)) targets.Add(found.gameObject);
+		foreach (GameObject go in targets)
 		{
 			if (go != null) go.SendMessage("Reset");
 		}

@@ -209,7 +209,7 @@ public class CrateFrogTests
 		caja.rigidbody.velocity = Vector3.zero;
 		Engine.Frame(dt);
 		Assert.Null(GameObject.Find("SuperPuff(Clone)"));
-		caja.Reset();
+		main.ResetLevel();
 		caja.rigidbody.velocity = new Vector3(0, -3, 0);
 		Engine.Frame(dt);
 		caja.rigidbody.velocity = Vector3.zero;
@@ -238,7 +238,6 @@ public class CrateFrogTests
 
 		rana.transform.position = new Vector3(-3, 9, 4);
 		main.ResetLevel();
-		rana.Reset();
 		Assert.Equal(0, rana.gameObject.layer);
 		Assert.True(Scene.Near(new Vector3(-3, 2, 10), rana.transform.position) && rb.isKinematic);
 		Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation, rb.constraints);

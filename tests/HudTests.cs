@@ -325,11 +325,16 @@ public class HudTests
 		main.bombasRestantes = 4;
 		PlayerPrefs.SetFloat("FXVolume", 50);
 		var pause = Scene.Add<PauseController>("Pause Controller");
-		var kill = Scene.Add<KillParticles>("Explosion1", k => { k.timeToDie = 2; var a = k.gameObject.AddComponent<AudioSource>(); a.clip = new AudioClip { name = "boom" }; a.volume = 0.8f; });
+		System.Func<string, KillParticles> explosion = n => Scene.Add<KillParticles>(n, k => { k.timeToDie = 2; var a = k.gameObject.AddComponent<AudioSource>(); a.clip = new AudioClip { name = "boom" }; a.volume = 0.8f; });
+		var kill = explosion("Explosion1");
 		var killed = Scene.Add<KillParticles>("Humo", k => k.timeToDie = 9);
 		FieldInfo paused = typeof(KillParticles).GetField("paused", BindingFlags.NonPublic | BindingFlags.Instance);
 		Engine.Frame(dt);
 		Assert.Equal(0.1f, Assert.Single(kill.audio.played).Value, 4);
+		main.bombasRestantes = 0;
+		var ultima = explosion("Explosion2");
+		Engine.Frame(dt);
+		Assert.Equal(0.5f, Assert.Single(ultima.audio.played).Value, 4); // 0.8 / 0 clamps to 1, then FX 50
 		pause.activatePause = true;
 		Engine.Frame(dt);
 		Assert.True((bool)paused.GetValue(kill));
@@ -338,7 +343,7 @@ public class HudTests
 		Engine.Frame(dt);
 		Assert.False((bool)paused.GetValue(kill));
 		Assert.True(killed == null);
-		Engine.Run(96 * dt, dt);
+		Engine.Run(95 * dt, dt);
 		Assert.True(kill != null);
 		Engine.Run(3 * dt, dt);
 		Assert.True(kill == null);

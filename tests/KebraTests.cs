@@ -115,6 +115,8 @@ public class KebraTests
 		Assert.Equal(-47.23459f, tortuga.transform.position.x, 0.001f);
 		Assert.Equal(20f, tortuga.rigidbody.velocity.z);
 		Assert.False(tortuga.rigidbody.isKinematic);
+		Engine.Run(1f, Dt);
+		Assert.InRange(Vector3.Angle(Vector3.up, kebra.transform.up), 0.9f, 1f); // the loop ends 6.3 rad round
 		Assert.Empty(Engine.Errors);
 	}
 

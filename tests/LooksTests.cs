@@ -222,7 +222,7 @@ public class LooksTests
 	[Fact]
 	public void TheTurningCamerasRestartTheirClockAfterAnHourAndOnReset()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		var giro = Scene.Add<GiroCamara>("Giro");
 		var objetivo = new GameObject("Objetivo");
 		var giro2 = Scene.Add<GiroCamara2>("Giro2", g => g.target = objetivo);
@@ -231,8 +231,7 @@ public class LooksTests
 		Assert.True(Scene.Near(new Vector3(50, 17.5f, 0), giro.transform.position));
 		Assert.True(Scene.Near(new Vector3(5, 0, 0), giro2.transform.position));
 		Engine.Run(20f, 1f);
-		giro.Reset();
-		giro2.Reset();
+		isla.ResetLevel();
 		Engine.Frame(0f);
 		Assert.True(Scene.Near(new Vector3(50, 17.5f, 0), giro.transform.position));
 		Assert.True(Scene.Near(new Vector3(5, 0, 0), giro2.transform.position));

@@ -14,6 +14,7 @@ public class MachinesTests
 		public void Desactivar() { got.Add("Desactivar"); }
 		public void Aplastar() { got.Add("Aplastar"); }
 		public void SepararJointObjects() { got.Add("Separar"); }
+		public void Reset() { got.Add("Reset"); }
 	}
 
 	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
@@ -36,13 +37,16 @@ public class MachinesTests
 	[Fact]
 	public void PressingTheButtonBringsItsManualListenerToPosicion2()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		var listener = Manual(null);
 		var button = Scene.Add<Button>("Boton", b => { b.listeners = 1; b.listener1 = listener.gameObject; });
 		Engine.Frame(0.02f);
 		button.Pulsar();
 		Engine.Run(4f, 0.02f);
 		Assert.True(Scene.Near(new Vector3(0, 3, 0), listener.transform.position));
+		isla.ResetLevel();
+		Engine.Run(0.2f, 0.02f);
+		Assert.True(listener.transform.position == Vector3.zero && Scene.Near(Vector3.zero, button.transform.localPosition));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -124,12 +128,16 @@ public class MachinesTests
 		Scene.New();
 		var boton = new GameObject("Manivela");
 		var l = Incremental(boton, 90f);
+		AudioClip giro = Clip("giro"), llegar = Clip("llegar");
+		l.sonido1 = giro; l.sonidoBucle1 = true; l.sonidoLlegar2 = llegar;
 		Engine.Frame(0.02f);
 		l.Activar(boton);
 		Engine.Run(2f, 0.02f);
 		Assert.InRange(Turned(l), 39f, 41f);
+		Assert.True(l.audio.isPlaying && l.audio.loop);
 		Engine.Run(3f, 0.02f);
 		Assert.True(Quaternion.Angle(Quaternion.Euler(-90, 0, 0), l.transform.rotation) < 0.01f);
+		Assert.True(!l.audio.isPlaying && l.audio.played.Select(p => p.Key).SequenceEqual(new[] { giro, llegar }));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -189,6 +197,8 @@ public class MachinesTests
 			r.puenteStart = puente.gameObject; r.transform.localPosition = new Vector3(3, 1, 0);
 		});
 		var button = Scene.Add<Button>("Boton", b => { b.listeners = 1; b.listener1 = rp.gameObject; });
+		var doble = Scene.Add<Probe>("Doble", p => { p.gameObject.AddComponent<GiroCamara>(); p.gameObject.AddComponent<GiroCamara>(); });
+		isla.AddResetableGameObject(doble.gameObject);
 		Engine.Frame(0.02f);
 		button.Pulsar();
 		Assert.Equal(-100f, rp.transform.position.x);
@@ -198,6 +208,7 @@ public class MachinesTests
 		Assert.Equal(new[] { "Separar" }, puente.got);
 		isla.ResetLevel();
 		Assert.Equal(new Vector3(3, 1, 0), rp.transform.localPosition);
+		Assert.Equal(new[] { "Reset" }, doble.got);
 		button.NoPulsar();
 		button.Pulsar();
 		Assert.Equal(2, puente.got.Count);
@@ -222,7 +233,7 @@ public class MachinesTests
 	[Fact]
 	public void ButtonVariantsEspecial19MisterioAndReset()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		PlayerPrefs.SetFloat("FXVolume", 30f);
 		var misterios = Scene.Add<Misterio>("Misterios");
 		var p = Scene.Add<Probe>("Puerta");
@@ -236,7 +247,7 @@ public class MachinesTests
 		Assert.True(misterios.misterios[0]);
 		Assert.Equal(0.3f, bm.audio.played.Single().Value, 3);
 		Assert.Equal(-0.48f, bm.transform.localPosition.z, 3);
-		b19.Reset();
+		isla.ResetLevel();
 		Engine.Run(0.05f, 0.01f);
 		Assert.True(Scene.Near(Vector3.zero, b19.transform.localPosition));
 		Assert.Equal(new[] { "Activar2 B19", "Activar Interrogante" }, p.got);
@@ -246,11 +257,13 @@ public class MachinesTests
 	[Fact]
 	public void ManualListenerStaysAtTheEndReturnsAtVelocidadVolverAndResets()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		Quaternion r1 = Quaternion.Euler(0, 0, 10), r2 = Quaternion.Euler(0, 0, 100);
+		var llegar = Clip("llegar");
 		var l = Manual(m => {
 			m.posicion2 = Vector3.zero; m.rotacion1 = new Vector3(0, 0, 10); m.rotacion2 = new Vector3(0, 0, 100);
 			m.volver = true; m.velocidadVolver = 10f; m.transform.rotation = Quaternion.Euler(0, 0, 10);
+			m.sonidoVolver = Clip("volver"); m.sonidoVolverBucle = true; m.sonidoLlegar2 = llegar;
 		});
 		Engine.Frame(0.02f);
 		l.Activar(null);
@@ -263,9 +276,10 @@ public class MachinesTests
 		Assert.True(Quaternion.Angle(r1, l.transform.rotation) > 80f);
 		Engine.Run(6f, 0.02f);
 		Assert.True(Quaternion.Angle(r1, l.transform.rotation) < 1f);
+		Assert.True(!l.audio.isPlaying && l.audio.played.Last().Key == llegar);
 		l.Activar(null);
 		Engine.Run(0.5f, 0.02f);
-		l.Reset();
+		isla.ResetLevel();
 		Engine.Run(0.5f, 0.02f);
 		Assert.True(Quaternion.Angle(r1, l.transform.rotation) < 0.01f && l.transform.position == Vector3.zero);
 		Assert.Empty(Engine.Errors);
@@ -274,16 +288,17 @@ public class MachinesTests
 	[Fact]
 	public void AnimacionListenerResetHoldsTheFirstFrameAndDesactivarPlaysVolver()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		var volver = Clip("volver");
 		var l = Scene.Add<Listener>("Compuerta", m => {
 			m.tipo = TipoMovimiento.Animacion; m.volver = true; m.sonidoVolver = volver;
-			m.animacion1 = new AnimationClip { name = "abrir" }; m.animacionVolver = new AnimationClip { name = "cerrar" };
+			m.animacion1 = new AnimationClip { name = "abrir" }; m.animacion2 = new AnimationClip { name = "girar" }; m.animacionVolver = new AnimationClip { name = "cerrar" };
 		});
 		Engine.Frame(0.02f);
 		l.Activar(null);
+		l.Activar(null);
 		Engine.Run(0.5f, 0.02f);
-		l.Reset();
+		isla.ResetLevel();
 		Engine.Run(0.5f, 0.02f);
 		AnimationState abrir = l.animation["abrir"];
 		Assert.True(!l.animation.isPlaying && abrir.time == 0 && l.animation.clip == abrir.clip);
@@ -299,7 +314,7 @@ public class MachinesTests
 	[Fact]
 	public void IncrementalListenerStopsForAnotherButtonTurnsBigDeltasFasterAndResets()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		var boton = new GameObject("Manivela");
 		var l = Incremental(boton, 180f);
 		Engine.Frame(0.02f);
@@ -312,7 +327,7 @@ public class MachinesTests
 		Assert.Equal(Turned(l), l.unsignedAngle(l.transform.rotation, Quaternion.identity), 2);
 		Assert.Equal(30f, l.signedAngle(Quaternion.identity, Quaternion.Euler(-30, 0, 45)), 2);
 		Assert.Equal(-160f, l.signedAngle(Quaternion.identity, Quaternion.Euler(-200, 0, 0)), 2);
-		l.Reset();
+		isla.ResetLevel();
 		Engine.Run(1f, 0.02f);
 		Assert.Equal(0f, Turned(l));
 		Assert.Empty(Engine.Errors);
@@ -353,7 +368,7 @@ public class MachinesTests
 	[Fact]
 	public void SubiBajaWithButtonStopsMidPathResetRestartsAndAplastadorCrushesOnlyArmed()
 	{
-		Scene.New();
+		var isla = Scene.New();
 		var s = Scene.Add<SubiBaja>("Prensa", m => { m.posicion1 = new Vector3(0, 5, 0); m.pausa1 = m.pausa2 = 0.5f; m.tiempo1 = m.tiempo2 = 2f; m.conButton = true; });
 		Engine.Run(2f, 0.02f);
 		Assert.Equal(5f, s.transform.position.y);
@@ -367,7 +382,7 @@ public class MachinesTests
 		s.Activar();
 		Engine.Run(0.5f, 0.02f);
 		Assert.True(s.transform.position.y < 2f);
-		s.Reset();
+		isla.ResetLevel();
 		Engine.Run(0.6f, 0.02f);
 		Assert.InRange(s.transform.position.y, 4.7f, 5f);
 		var ap = Scene.Add<Aplastador>("Aplastador");

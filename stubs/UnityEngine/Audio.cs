@@ -1,4 +1,4 @@
-// Stand-in for Unity's audio API: an AudioSource keeps its settings and what it played; nothing is heard.
+// Stand-in for Unity's audio API: an AudioSource keeps its settings and what it played; its volume is clamped to 0..1 as in Unity; nothing is heard.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,7 +16,9 @@ namespace UnityEngine
 		public readonly List<KeyValuePair<AudioClip, float>> played = new List<KeyValuePair<AudioClip, float>>();
 
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
+		private float _volume = 1f;
+		/// <summary>Clamped to 0..1, as in Unity.</summary>
+		public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;

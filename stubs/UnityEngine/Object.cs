@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object (Unity engine API): names, Unity's fake null, Destroy at the end of the frame, Instantiate.
+// Stand-in for UnityEngine.Object (Unity engine API): names, Unity's fake null, Destroy at the end of the frame, Instantiate, FindObjectsOfType.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -26,6 +26,15 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.pendingDestroy.Add(obj); }
+
+		/// <summary>Every live component of the type on an active object in the scene.</summary>
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			var found = new List<Object>();
+			foreach (GameObject go in Engine.objects)
+				if (!go.destroyed && go.activeInHierarchy) found.AddRange(go.GetComponents(type));
+			return found.ToArray();
+		}
 
 		public static Object Instantiate(Object original)
 		{
