@@ -89,11 +89,7 @@ namespace UnityEngine
 
 		private static List<T> Live<T>() where T : Component
 		{
-			var list = new List<T>();
-			foreach (GameObject go in objects.ToList())
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components.ToList()) if (c is T && !c.destroyed) list.Add((T)c);
-			return list;
+			return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToList();
 		}
 
 		private static bool Alive(MonoBehaviour mb) { return !mb.destroyed && mb.gameObject.inScene && mb.gameObject.activeInHierarchy; }
