@@ -36,6 +36,7 @@ public class Frog : MonoBehaviour
     /// 1000 marks the origin as not yet captured, so Start records it once and Reset returns the
     /// frog to that first spot.
     /// </summary>
+    private float xOrigin = 1000;
     private float yOrigin = 1000;
     private float zOrigin = 1000;
     private int originalLayer;
@@ -100,6 +101,7 @@ public class Frog : MonoBehaviour
         {
             if (yOrigin > 500)
             {
+                xOrigin = transform.position.x;
                 yOrigin = transform.position.y;
                 zOrigin = transform.position.z;
                 Debug.Log(yOrigin);
@@ -112,6 +114,7 @@ public class Frog : MonoBehaviour
             transform.position = pos2;
             Vector3 pos22 = transform.position;
             pos22.z = zOrigin;
+            pos22.x = xOrigin;
             transform.position = pos22;
             transform.rotation = Quaternion.Euler(Vector3.zero); 
 
@@ -155,8 +158,8 @@ public class Frog : MonoBehaviour
         if (mainScript.derrota)
         {
             // Once defeated, the frog becomes a free rigidbody on layer 19, thrown along z away
-            // from the explosion and spinning.
-            if (mainScript.explosition != Vector3.zero)
+            // from the explosion and spinning, once; gravity then bends its flight.
+            if (mainScript.explosition != Vector3.zero && (this as Component).gameObject.layer != 19)
             {
                 rigidbody.isKinematic = false;
                 (this as Component).rigidbody.useGravity = true;
@@ -182,10 +185,12 @@ public class Frog : MonoBehaviour
 
         if (tipoSalto == TipoSaltos.Nenufar)
         {
-            // Destroy takes effect after this frame's updates, so the code below still runs this
-            // frame.
+            // Destroy takes effect after this frame's updates, so the frame ends here.
             if (nenufar1 == null)
+            {
                 UnityEngine.Object.Destroy(transform.gameObject);
+                return;
+            }
         }
         switch (tipoSalto)
         {

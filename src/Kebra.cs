@@ -206,7 +206,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 // heading back by 5°.
                                 if (!(this.giro <= 135F))
                                 {
-                                    var temp_Float_5 = (this.transform.eulerAngles.y - (135F - this.giro));
+                                    var temp_Float_5 = (this.transform.eulerAngles.y + (135F - this.giro));
                                     var temp_Vector3_3 = this.transform.eulerAngles;
                                     temp_Vector3_3.y = temp_Float_5;
                                     this.transform.eulerAngles = temp_Vector3_3;
@@ -426,7 +426,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 }
                                 if (!(this.giro <= 90F))
                                 {
-                                    var temp_Float_12 = (this.transform.eulerAngles.y - (90F - this.giro));
+                                    var temp_Float_12 = (this.transform.eulerAngles.y + (90F - this.giro));
                                     var temp_Vector3_10 = this.transform.eulerAngles;
                                     temp_Vector3_10.y = temp_Float_12;
                                     this.transform.eulerAngles = temp_Vector3_10;
@@ -491,7 +491,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 }
                                 if (!(this.giro <= 90F))
                                 {
-                                    var temp_Float_16 = (this.transform.eulerAngles.y - (90F - this.giro));
+                                    var temp_Float_16 = (this.transform.eulerAngles.y + (90F - this.giro));
                                     var temp_Vector3_14 = this.transform.eulerAngles;
                                     temp_Vector3_14.y = temp_Float_16;
                                     this.transform.eulerAngles = temp_Vector3_14;
@@ -607,7 +607,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                             temp_Vector3_18.y = temp_Float_20;
                                             this.bloque1.transform.position = temp_Vector3_18;
                                         }
-                                        if (!(this.transform.position.y <= 38F))
+                                        if (this.bloque1.activeSelf && !(this.transform.position.y <= 38F))
                                         {
                                             this.explosive1.transform.position = this.bloque1.transform.position;
                                             this.explosive1.SetActive(true);
@@ -770,7 +770,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 }
                                 if (!(this.giro <= 135F))
                                 {
-                                    var temp_Float_29 = (this.transform.eulerAngles.y - (135F - this.giro));
+                                    var temp_Float_29 = (this.transform.eulerAngles.y + (135F - this.giro));
                                     var temp_Vector3_27 = this.transform.eulerAngles;
                                     temp_Vector3_27.y = temp_Float_29;
                                     this.transform.eulerAngles = temp_Vector3_27;

@@ -239,7 +239,7 @@ public class CrateFrogTests
 		rana.transform.position = new Vector3(-3, 9, 4);
 		main.ResetLevel();
 		Assert.Equal(0, rana.gameObject.layer);
-		Assert.True(Scene.Near(new Vector3(-3, 2, 10), rana.transform.position) && rb.isKinematic);
+		Assert.True(Scene.Near(new Vector3(0, 2, 10), rana.transform.position) && rb.isKinematic);
 		Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation, rb.constraints);
 		rb.velocity = rb.angularVelocity = Vector3.zero; // as the physics step leaves a kinematic body
 		Engine.Run(0.6f, dt);

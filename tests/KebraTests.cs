@@ -66,9 +66,9 @@ public class KebraTests
 		return e;
 	}
 
-	static bool Hasta(Func<bool> cond, float seconds)
+	static bool Hasta(Func<bool> cond, float seconds, float dt = Dt)
 	{
-		for (float t = 0; t < seconds && !cond(); t += Dt) Engine.Frame(Dt);
+		for (float t = 0; t < seconds && !cond(); t += dt) Engine.Frame(dt);
 		return cond();
 	}
 
@@ -96,6 +96,14 @@ public class KebraTests
 		Hasta(() => { zMin = Math.Min(zMin, kebra.transform.position.z); zMax = Math.Max(zMax, kebra.transform.position.z); return false; }, 12f);
 		Assert.Equal(4.08f, zMin, 0.1f);
 		Assert.Equal(17.8f, zMax, 0.1f);
+		// Steps of 6.25° overshoot each turn; the overshoot is turned back, so the legs stay 90° apart.
+		var rumbos = new float[3];
+		for (int i = 0; i < 3; i++) {
+			Assert.True(Hasta(() => i % 2 == 0 ? kebra.transform.position.z > 17.7f : kebra.transform.position.z < 4.2f, 5f, 0.025f));
+			rumbos[i] = kebra.transform.eulerAngles.y;
+		}
+		Assert.Equal(90f, Math.Abs(Mathf.DeltaAngle(rumbos[0], rumbos[1])), 0.01f);
+		Assert.Equal(0f, Mathf.DeltaAngle(rumbos[0], rumbos[2]), 0.01f);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -106,11 +114,20 @@ public class KebraTests
 		var tortuga = Scene.Add<Turtle>("tortuga", t => { t.gameObject.AddComponent<BoxCollider>(); t.gameObject.AddComponent<Rigidbody>(); t.transform.position = new Vector3(-47.28f, 19f, 4.08f); });
 		Assert.True(Hasta(() => Veces(grito) == 2, 12f));
 		Assert.True(Scene.Near(new Vector3(-83.81722f, 33.49393f, 12.37516f), isla.transform.position));
+		// One frame of 0.025 s makes the side-on turn (a step of 6.25°) and the throw's turn overshoot; each is turned back.
+		float rumbo = kebra.transform.eulerAngles.y;
+		Engine.Frame(0.025f);
 		Assert.True(Hasta(() => tortuga.transform.parent == kebra.transform, 4f));
+		Assert.Equal(40f, Mathf.DeltaAngle(rumbo, kebra.transform.eulerAngles.y), 0.01f);
 		Assert.True(kebra.transform.position.y <= 21f && tortuga.rigidbody.isKinematic);
 		Assert.True(Hasta(() => kebra.transform.position.z > 5f, 4f));
 		Assert.InRange(kebra.transform.position.y, 28.28f, 28.39f);
+		Assert.True(Hasta(() => kebra.transform.position.z < 4.1f, 10f));
+		rumbo = kebra.transform.eulerAngles.y;
+		Assert.True(Hasta(() => kebra.transform.eulerAngles.y != rumbo, 1f));
+		Engine.Frame(0.025f);
 		Assert.True(Hasta(() => tortuga.transform.parent == null, 10f));
+		Assert.Equal(90f, Mathf.DeltaAngle(rumbo, kebra.transform.eulerAngles.y), 0.01f);
 		Assert.True(kebra.transform.position.z < 4.1f);
 		Assert.Equal(-47.23459f, tortuga.transform.position.x, 0.001f);
 		Assert.Equal(20f, tortuga.rigidbody.velocity.z);
@@ -126,8 +143,12 @@ public class KebraTests
 		Escena(explosivos: true);
 		Caja("penguin", new Vector3(-47.28f, 38f, 4.08f));
 		float zMax = 0f;
+		Assert.True(Hasta(() => { zMax = Math.Max(zMax, kebra.transform.position.z); return Veces(grito) == 2; }, 20f));
+		float rumbo = kebra.transform.eulerAngles.y;
+		Engine.Frame(0.025f); // a 6.25° step: the side-on turn overshoots and is turned back
 		Assert.True(Hasta(() => { zMax = Math.Max(zMax, kebra.transform.position.z); return kebra.transform.position.y > 30f; }, 20f));
 		Assert.True(zMax >= 17.8f);
+		Assert.Equal(40f, Mathf.DeltaAngle(rumbo, kebra.transform.eulerAngles.y), 0.01f);
 		Assert.True(Hasta(() => explosivo2.explosiones > 0, 1f));
 		Assert.True(kebra.transform.position.y > 38f && bloque2.transform.position.y > 44f);
 		Assert.Equal(bloque2.transform.position, explosivo2.transform.position);
