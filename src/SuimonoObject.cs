@@ -251,13 +251,14 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		this.Invoke("MarkAsStarted", 0.25f);
 		this.presetStartTransition = false;
 		// The shaders are reassigned whenever the module reports a different index than the one
-		// stored. Only the scale object's material gets a shader here.
-		if (this.moduleSplashObject.unityVersionIndex != this.currVersionIndex)
+		// stored. Only the scale object's material gets a shader here. Without the module the
+		// shaders are left as they are.
+		if (this.moduleSplashObject != null && this.moduleSplashObject.unityVersionIndex != this.currVersionIndex)
 		{
 			this.shaderIsSet = false;
 		}
 
-		if (!this.shaderIsSet)
+		if (!this.shaderIsSet && this.moduleSplashObject != null)
 		{
 			this.shaderSurface = this.suimonoModuleLibrary.shader1;
 			this.shaderUnderwater = this.suimonoModuleLibrary.shader2;
@@ -265,7 +266,7 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 			this.shaderSurfaceScale = this.suimonoModuleLibrary.shader4;
 		}
 
-		if (!this.shaderIsSet)
+		if (!this.shaderIsSet && this.moduleSplashObject != null)
 		{
 			this.suimonoScaleObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.shader = this.shaderSurfaceScale;
 			currVersionIndex = this.moduleSplashObject.unityVersionIndex;
@@ -283,7 +284,7 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetFloat("_DepthAmt", this.floatRound(newDepthDiv));
 
 		float unityRevMult = 0;
-		if (this.moduleSplashObject.useUVReversal)
+		if (this.moduleSplashObject != null && this.moduleSplashObject.useUVReversal)
 		{
 			unityRevMult = 1f;
 		}
@@ -329,8 +330,8 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		this.usewaveShoreHt = UnityEngine.Mathf.Lerp(0.0001f, 1.5f, (this.waveShoreHeight * this.waveFac) / 20f);
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetFloat("_WaveShoreHeight", this.floatRound(this.usewaveShoreHt));
 
-		// The "use" colors are set only here. PresetLoad and PresetDoTransition change foamColor
-		// and edgeColor, but myUpdate keeps sending these copies.
+		// The "use" colors are set here and, for foam and edge, by PresetLoad. PresetDoTransition
+		// changes only foamColor and edgeColor, and myUpdate keeps sending these copies.
 		this.useFoamColor = this.foamColor;
 		this.useDepthColor = this.depthColor;
 		this.useEdgeColor = this.edgeColor;
@@ -479,15 +480,19 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		for (int i = 0; i < this.CurrentColliders.Length; i++)
 		{
 			float ringsTime = this.UpdateSpeed;
-			// A destroyed collider is dropped from both lists, and the builtin arrays are rebuilt
-			// so the collider and position arrays stay the same length. objectRingsTime is not
-			// rebuilt here.
+			// A destroyed collider is dropped from both lists and its timer from objectRingsTime,
+			// and the builtin arrays are rebuilt so the collider, position and timer arrays stay
+			// matched. The collider that moves into slot i is then looked at in this same pass.
 			if (this.CurrentColliders[i] == null)
 			{
 				this.CurrentCollider.RemoveAt(i);
 				this.CurrCollPos.RemoveAt(i);
 				this.CurrentColliders = (UnityEngine.Collider[])this.CurrentCollider.ToBuiltin(typeof(UnityEngine.Collider));
 				this.CurrCollPoss = (UnityEngine.Vector3[])this.CurrCollPos.ToBuiltin(typeof(UnityEngine.Vector3));
+				System.Collections.Generic.List<float> ringsTimes = new System.Collections.Generic.List<float>(this.objectRingsTime);
+				ringsTimes.RemoveAt(i);
+				this.objectRingsTime = ringsTimes.ToArray();
+				i--;
 			}
 			else
 			{
@@ -649,9 +654,8 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		// +16, each 4 characters long. Example: the depth color channels start at 22, 27, 32 and
 		// 37.
 		int wLen = 21;
-		// The foam and edge colors are read into foamColor and edgeColor, but the material
-		// receives useFoamColor and useEdgeColor. Those only pick up the loaded values when Start
-		// copies them after this call.
+		// The foam and edge colors are read into foamColor and edgeColor and copied into
+		// useFoamColor and useEdgeColor, which the material and myUpdate's loop receive.
 		this.depthColor = new UnityEngine.Color(float.Parse(useDataString.Substring((wLen * 1) + 1, 4)), float.Parse(useDataString.Substring((wLen * 1) + 6, 4)), float.Parse(useDataString.Substring((wLen * 1) + 11, 4)), float.Parse(useDataString.Substring((wLen * 1) + 16, 4)));
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetColor("_DepthColor", this.depthColor);
 		this.colorSurfHigh = new UnityEngine.Color(float.Parse(useDataString.Substring((wLen * 2) + 1, 4)), float.Parse(useDataString.Substring((wLen * 2) + 6, 4)), float.Parse(useDataString.Substring((wLen * 2) + 11, 4)), float.Parse(useDataString.Substring((wLen * 2) + 16, 4)));
@@ -671,8 +675,10 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		this.colorDynReflect = new UnityEngine.Color(float.Parse(useDataString.Substring((wLen * 9) + 1, 4)), float.Parse(useDataString.Substring((wLen * 9) + 6, 4)), float.Parse(useDataString.Substring((wLen * 9) + 11, 4)), float.Parse(useDataString.Substring((wLen * 9) + 16, 4)));
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetColor("_DynReflColor", this.colorDynReflect);
 		this.foamColor = new UnityEngine.Color(float.Parse(useDataString.Substring((wLen * 10) + 1, 4)), float.Parse(useDataString.Substring((wLen * 10) + 6, 4)), float.Parse(useDataString.Substring((wLen * 10) + 11, 4)), float.Parse(useDataString.Substring((wLen * 10) + 16, 4)));
+		this.useFoamColor = this.foamColor;
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetColor("_FoamColor", this.useFoamColor);
 		this.edgeColor = new UnityEngine.Color(float.Parse(useDataString.Substring((wLen * 11) + 1, 4)), float.Parse(useDataString.Substring((wLen * 11) + 6, 4)), float.Parse(useDataString.Substring((wLen * 11) + 11, 4)), float.Parse(useDataString.Substring((wLen * 11) + 16, 4)));
+		this.useEdgeColor = this.edgeColor;
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetColor("_EdgeColor", this.useEdgeColor);
 		this.underwaterColor = new UnityEngine.Color(float.Parse(useDataString.Substring((wLen * 12) + 1, 4)), float.Parse(useDataString.Substring((wLen * 12) + 6, 4)), float.Parse(useDataString.Substring((wLen * 12) + 11, 4)), float.Parse(useDataString.Substring((wLen * 12) + 16, 4)));
 		this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.SetColor("_UnderColor", this.underwaterColor);

@@ -23,11 +23,11 @@ public class WaterTests
 	}
 
 	// The module with its shader library and sound, the water (at y -1, scale 10) with its children sharing one material asset, presets read as the editor does; runs the first frame (Start).
-	private static SuimonoObject Water(string dataPath, int presetIndex, Action<SuimonoObject> setUp = null)
+	private static SuimonoObject Water(string dataPath, int presetIndex, Action<SuimonoObject> setUp = null, bool module = true)
 	{
 		Scene.New();
 		Application.dataPath = dataPath;
-		Scene.Add<SuimonoModule>("SUIMONO_Module", m => {
+		if (module) Scene.Add<SuimonoModule>("SUIMONO_Module", m => {
 			var lib = m.gameObject.AddComponent<SuimonoModuleLib>();
 			lib.shader1 = Shader.Find("surface"); lib.shader2 = Shader.Find("under"); lib.shader3 = Shader.Find("underFX"); lib.shader4 = Shader.Find("scale");
 			m.gameObject.AddComponent<AudioSource>().clip = new AudioClip { name = "splash" };
@@ -91,12 +91,26 @@ public class WaterTests
 	}
 
 	[Fact]
+	public void WithoutTheModuleStartStillLoadsThePresetAndTheLoopRuns()
+	{
+		var w = Water(Src(), 1, module: false);
+		Engine.Run(0.3f, 0.02f);
+		Assert.True(w.hasStarted);
+		Assert.Equal(10f, Mat(w, "Suimono_Object").GetFloat("_DepthAmt"));
+		Assert.Equal("water", Mat(w, "Suimono_ObjectScale").shader.name);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void SetPresetThenPresetLoadLoadsThatRecordAndAnIndexPastTheEndTheLast()
 	{
 		var w = Water(Src(), 0);
 		w.SetPreset(1);
 		w.PresetLoad();
+		Engine.Run(0.1f, 0.02f);
 		Assert.Equal(new Color(0.05f, 0.3f, 0.25f, 1f), Mat(w, "Suimono_Object").GetColor("_DepthColor"));
+		Assert.Equal(w.PresetGetColor(1, "_FoamColor"), Mat(w, "Suimono_Object").GetColor("_FoamColor"));
+		Assert.Equal(w.PresetGetColor(1, "_EdgeColor"), Mat(w, "Suimono_Object").GetColor("_EdgeColor"));
 		Assert.Equal(w.PresetGetFloat(1, "_LightAbsorb"), w.lightAbsorb);
 		w.SetPreset(0);
 		w.PresetLoad();
