@@ -97,6 +97,8 @@ public class SubiBaja : MonoBehaviour
 				while(conButton && !activado)
 					yield return null;
 			}
+			// Disarmed on arrival: the crusher is deadly only while it closes in.
+			if (aplas1) aplas1.aplastante = false;
 			
 			if (hit1){
 				if (soundHit) {
@@ -133,6 +135,7 @@ public class SubiBaja : MonoBehaviour
 				while(conButton && !activado)
 					yield return null;
 			}
+			if (aplas2) aplas2.aplastante = false;
 			
 			if (hit2){
 				if (soundHit) {

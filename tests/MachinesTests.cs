@@ -182,7 +182,7 @@ public class MachinesTests
 		Assert.NotNull(GameObject.Find("Polvo(Clone)"));
 		Engine.Run(3.1f, 0.02f);
 		Assert.True(Vector3.Distance(s.transform.position, s.posicion1) <= 0.1f);
-		Assert.True(ap2.aplastante);
+		Assert.False(ap2.aplastante);
 		Assert.Empty(Engine.Errors);
 	}
 
