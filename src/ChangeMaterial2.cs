@@ -127,7 +127,7 @@ public class ChangeMaterial2 : MonoBehaviour
 				{
 					child.renderer.sharedMaterial = hierbaNight;
 				}
-				else if(child.name == "Colinas")
+				else if(child.name.StartsWith("Colinas"))
 				{
 					mats = child.renderer.sharedMaterials;
 					mats[2] = flecosNight;

@@ -22,12 +22,12 @@ public class GiroCamara : MonoBehaviour {
 	public virtual void  Update ()
 	{
 		float tiempo = Time.time - startTime;
-		// Restarting the clock every hour keeps the angle value small.
+		// Restarting the clock every hour, by whole laps, keeps the angle value small without a jump.
 		bool condition = tiempo > 3600;
 		if (condition)
 		{
-			tiempo = 0;
-			startTime = Time.time;
+			tiempo %= 2 * Mathf.PI * 10f;
+			startTime = Time.time - tiempo;
 		}
 		// The angle advances at 0.1 rad/s, so one lap takes about 62.8 s.
 		float tiempo2 = tiempo / 10f;

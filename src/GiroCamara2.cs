@@ -28,11 +28,12 @@ public class GiroCamara2 : MonoBehaviour {
 	public virtual void  Update ()
 	{
 		float tiempo = Time.time - startTime;
+		// Restarting the clock every hour, by whole laps, keeps the angle value small without a jump.
 		bool condition = tiempo > 3600;
 		if (condition)
 		{
-			tiempo = 0;
-			startTime = Time.time;
+			tiempo %= 2 * Mathf.PI / velocidad;
+			startTime = Time.time - tiempo;
 		}
 		// At the default 0.25 rad/s one lap takes about 25.1 s.
 		float tiempo2 = tiempo * velocidad;

@@ -220,16 +220,17 @@ public class LooksTests
 	}
 
 	[Fact]
-	public void TheTurningCamerasRestartTheirClockAfterAnHourAndOnReset()
+	public void TheTurningCamerasRestartTheirClockAfterAnHourWithoutAJumpAndOnReset()
 	{
 		var isla = Scene.New();
 		var giro = Scene.Add<GiroCamara>("Giro");
 		var objetivo = new GameObject("Objetivo");
 		var giro2 = Scene.Add<GiroCamara2>("Giro2", g => g.target = objetivo);
 		Engine.Run(3600f, 1f);
-		Engine.Frame(1.5f);
-		Assert.True(Scene.Near(new Vector3(50, 17.5f, 0), giro.transform.position));
-		Assert.True(Scene.Near(new Vector3(5, 0, 0), giro2.transform.position));
+		float a = Mathf.Atan2(giro.transform.position.z, giro.transform.position.x), a2 = Mathf.Atan2(giro2.transform.position.z, giro2.transform.position.x);
+		Engine.Frame(1.5f); // past the hour whole laps come off the clock, so neither camera jumps
+		Assert.True(Scene.Near(new Vector3(50 * Mathf.Cos(a + 0.15f), 17.5f, 50 * Mathf.Sin(a + 0.15f)), giro.transform.position));
+		Assert.True(Scene.Near(new Vector3(5 * Mathf.Cos(a2 + 0.375f), 0, 5 * Mathf.Sin(a2 + 0.375f)), giro2.transform.position));
 		Engine.Run(20f, 1f);
 		isla.ResetLevel();
 		Engine.Frame(0f);
