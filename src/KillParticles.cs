@@ -21,8 +21,8 @@ public class KillParticles : MonoBehaviour {
 				if (!ms) Debug.Log("No MainScript found");
 
 				// Splits the volume across the bombs still left, e.g. 0.8 with 4 left gives 0.2;
-				// with zero left the division is by zero.
-				audio.volume = audio.volume / ((IslaBombaScript)ms).bombasRestantes;
+				// the last bomb (none left) keeps the whole volume.
+				audio.volume = audio.volume / Mathf.Max(1, ((IslaBombaScript)ms).bombasRestantes);
 				// The effects-volume preference is a percentage, so 50 halves the volume.
 				audio.volume = audio.volume * (Preferences.GetFXVolume() / 100f);
 				audio.Play();
@@ -34,8 +34,8 @@ public class KillParticles : MonoBehaviour {
 		if (pauseController.activatePause && !paused) PauseON();
 		if (!pauseController.activatePause && paused) PauseOFF();
 
-		// Time keeps counting while paused, because the paused flag is not checked here.
-		elapsedTime += Time.deltaTime;
+		// Time stops counting while paused.
+		if (!paused) elapsedTime += Time.deltaTime;
 		if (elapsedTime > timeToDie) {
 			Destroy(transform.gameObject);
 		}

@@ -49,8 +49,8 @@ public class SolRayitas : MonoBehaviour
 			hecho = true;
 			AtomizerEffect atm = Atomizer.CreateEffect();
 			Smolder smolderTag = new Smolder();
-			smolderTag.@SmolderColour = (Color32)(new Color( 255, 255, 17, 146 	 ) );
-			smolderTag.@BurntColour = (Color32)(new Color( 238, 32, 156, 180 	 ) );
+			smolderTag.@SmolderColour = new Color32( 255, 255, 17, 146 );
+			smolderTag.@BurntColour = new Color32( 238, 32, 156, 180 );
 			smolderTag.@EndColour = (Color32)(new Color( 0, 0, 0, 0 	 ) );
 			smolderTag.@SmolderDuration = 0.15f;
 			smolderTag.@BurntDuration = 0.25f;

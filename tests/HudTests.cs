@@ -334,7 +334,7 @@ public class HudTests
 		main.bombasRestantes = 0;
 		var ultima = explosion("Explosion2");
 		Engine.Frame(dt);
-		Assert.Equal(0.5f, Assert.Single(ultima.audio.played).Value, 4); // 0.8 / 0 clamps to 1, then FX 50
+		Assert.Equal(0.4f, Assert.Single(ultima.audio.played).Value, 4); // the last bomb keeps 0.8, then FX 50
 		pause.activatePause = true;
 		Engine.Frame(dt);
 		Assert.True((bool)paused.GetValue(kill));
