@@ -90,6 +90,7 @@ public class Frog : MonoBehaviour
         {
             Vector3 pos = transform.position;
             pos.z = nenufar1.transform.position.z;
+            pos.x = nenufar1.transform.position.x;
             transform.position = pos;
             pos = transform.position;
             pos.y = nenufar1.transform.position.y + 1.5f;

@@ -158,7 +158,7 @@ public class CrateFrogTests
 	[Fact]
 	public void RanaDeNenufarSaltaAlOtroGiraMiraALaDerechaVuelveYMiraALaIzquierda()
 	{
-		Scene.New();
+		IslaBombaScript main = Scene.New();
 		Nenufar n1 = NuevoNenufar("N1", 0), n2 = NuevoNenufar("N2", 8);
 		Frog rana = NuevaRana(f => { f.tipoSalto = TipoSaltos.Nenufar; f.nenufar1 = n1.gameObject; f.nenufar2 = n2.gameObject; f.pausa1 = 2f; });
 		Engine.Run(1f, dt);
@@ -185,6 +185,9 @@ public class CrateFrogTests
 		Assert.True(Scene.Near(new Vector3(0, 1.5f, 8), rana.transform.position));
 		Assert.True(Quaternion.Angle(rana.transform.rotation, Quaternion.LookRotation(Vector3.forward)) <= 3f);
 		Assert.Equal(5, rana.audio.played.Count);
+		rana.transform.position += new Vector3(-3, 9, 0);
+		main.ResetLevel();
+		Assert.True(Scene.Near(new Vector3(0, 1.5f, 0), rana.transform.position));
 		Assert.Empty(Engine.Errors);
 	}
 
