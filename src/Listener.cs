@@ -784,6 +784,9 @@ public class Listener : MonoBehaviour {
 		Debug.Log("Reseteando Listener");
 		moving = false;
 		volviendo = false;
+		// A move cut short by the reset takes its looping sound and particle with it.
+		if(audio.isPlaying) audio.Stop();
+		if((bool)particle) particle.Stop();
 		if (tipo == TipoMovimiento.Animacion) {
 			estadoActual = 0;
 			

@@ -50,8 +50,11 @@ public class SubiBaja : MonoBehaviour
 
 	public virtual void Reset()
 	{
-		// Restarting by name begins the cycle again from its pause at posicion1. The position
-		// itself is not reset here.
+		// Restarting by name begins the cycle again from its pause at posicion1, waiting for the
+		// button again and with the crushers unarmed. The position itself is not reset here.
+		activado = false;
+		if (aplas1) aplas1.aplastante = false;
+		if (aplas2) aplas2.aplastante = false;
 		StopCoroutine("mover");
 		StartCoroutine("mover");
 	}

@@ -264,6 +264,7 @@ public class MachinesTests
 			m.posicion2 = Vector3.zero; m.rotacion1 = new Vector3(0, 0, 10); m.rotacion2 = new Vector3(0, 0, 100);
 			m.volver = true; m.velocidadVolver = 10f; m.transform.rotation = Quaternion.Euler(0, 0, 10);
 			m.sonidoVolver = Clip("volver"); m.sonidoVolverBucle = true; m.sonidoLlegar2 = llegar;
+			m.sonido2 = Clip("mover"); m.sonidoBucle2 = true;
 		});
 		Engine.Frame(0.02f);
 		l.Activar(null);
@@ -280,6 +281,7 @@ public class MachinesTests
 		l.Activar(null);
 		Engine.Run(0.5f, 0.02f);
 		isla.ResetLevel();
+		Assert.False(l.audio.isPlaying);
 		Engine.Run(0.5f, 0.02f);
 		Assert.True(Quaternion.Angle(r1, l.transform.rotation) < 0.01f && l.transform.position == Vector3.zero);
 		Assert.Empty(Engine.Errors);
@@ -366,7 +368,7 @@ public class MachinesTests
 	}
 
 	[Fact]
-	public void SubiBajaWithButtonStopsMidPathResetRestartsAndAplastadorCrushesOnlyArmed()
+	public void SubiBajaWithButtonStopsMidPathResetWaitsForItAgainAndAplastadorCrushesOnlyArmed()
 	{
 		var isla = Scene.New();
 		var s = Scene.Add<SubiBaja>("Prensa", m => { m.posicion1 = new Vector3(0, 5, 0); m.pausa1 = m.pausa2 = 0.5f; m.tiempo1 = m.tiempo2 = 2f; m.conButton = true; });
@@ -384,6 +386,9 @@ public class MachinesTests
 		Assert.True(s.transform.position.y < 2f);
 		isla.ResetLevel();
 		Engine.Run(0.6f, 0.02f);
+		Assert.True(s.transform.position.y < 2f); // the reset button is up: it waits for it again
+		s.Activar();
+		Engine.Frame(0.02f);
 		Assert.InRange(s.transform.position.y, 4.7f, 5f);
 		var ap = Scene.Add<Aplastador>("Aplastador");
 		var conejo = Scene.Add<Probe>("Conejo", p => p.gameObject.AddComponent<BoxCollider>());
