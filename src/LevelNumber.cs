@@ -4,10 +4,6 @@ public class LevelNumber : UnityEngine.MonoBehaviour
     private UnityEngine.GameObject mainCamera;
     private MainScript mainScript;
     
-    public LevelNumber()
-    {
-    }
-    
     /// <summary>
     /// Awake runs before any Update, so both lookups happen once and are cached.
     /// </summary>
@@ -15,17 +11,17 @@ public class LevelNumber : UnityEngine.MonoBehaviour
     {
         // The leading slash makes Find match only a top-level object named Camera, not one nested
         // under a parent.
-        this.mainCamera = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find("/Camera")));
+        this.mainCamera = UnityEngine.GameObject.Find("/Camera");
         if (!this.mainCamera)
         {
-            UnityEngine.Debug.Log(((object)("No Camera found")));
+            UnityEngine.Debug.Log("No Camera found");
         }
         else
         {
-            this.mainScript = ((MainScript)(MainScript)this.mainCamera.GetComponent(typeof(MainScript)));
+            this.mainScript = (MainScript)this.mainCamera.GetComponent(typeof(MainScript));
             if (!this.mainScript)
             {
-                UnityEngine.Debug.Log(((object)("No MainScript found")));
+                UnityEngine.Debug.Log("No MainScript found");
             }
         }
     }
@@ -35,10 +31,6 @@ public class LevelNumber : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        ((UnityEngine.GUIText)this.guiText).text = ((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", ((object)(((IslaBombaScript)this.mainScript).GetLevel())))));
-    }
-    
-    public virtual void Main()
-    {
+        this.guiText.text = "Level " + ((IslaBombaScript)this.mainScript).GetLevel();
     }
 }
