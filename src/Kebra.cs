@@ -1,25 +1,26 @@
 using System;
+using UnityEngine;
 [System.Serializable]
-public class Kebra : global::UnityEngine.MonoBehaviour
+public class Kebra : MonoBehaviour
 {
     /// <summary>
     /// Heading after the last reset, restored by Reset so each attempt starts from the same
     /// orientation.
     /// </summary>
-    private global::UnityEngine.Quaternion startRotation;
-    private global::UnityEngine.Vector3 startPosition;
+    private Quaternion startRotation;
+    private Vector3 startPosition;
     private MainScript mainScript;
     private float timeToFly;
-    private global::UnityEngine.Vector3 oldPos;
-    public global::UnityEngine.AudioClip grito;
-    public global::UnityEngine.AudioClip bloqueRoto;
-    public global::UnityEngine.AudioClip yunque;
-    public global::UnityEngine.AnimationClip flyIdle;
-    public global::UnityEngine.AnimationClip flyGrito;
-    public global::UnityEngine.AnimationClip ataqueAbajo;
-    public global::UnityEngine.AnimationClip ataqueArriba;
-    public global::UnityEngine.AnimationClip flyTaking;
-    public global::UnityEngine.AnimationClip aniGrogui;
+    private Vector3 oldPos;
+    public AudioClip grito;
+    public AudioClip bloqueRoto;
+    public AudioClip yunque;
+    public AnimationClip flyIdle;
+    public AnimationClip flyGrito;
+    public AnimationClip ataqueAbajo;
+    public AnimationClip ataqueArriba;
+    public AnimationClip flyTaking;
+    public AnimationClip aniGrogui;
     private Estado estado;
     private float giro;
     private int giros;
@@ -27,16 +28,16 @@ public class Kebra : global::UnityEngine.MonoBehaviour
     private float startTimeAtaque;
     private bool izq;
     private bool tortugaCogida;
-    private global::UnityEngine.GameObject tortuga;
+    private GameObject tortuga;
     private float timeGrogui;
-    public global::UnityEngine.GameObject bloque1;
-    public global::UnityEngine.GameObject bloque2;
-    public global::UnityEngine.GameObject explosive1;
-    public global::UnityEngine.GameObject explosive2;
-    public global::UnityEngine.GameObject puente;
+    public GameObject bloque1;
+    public GameObject bloque2;
+    public GameObject explosive1;
+    public GameObject explosive2;
+    public GameObject puente;
     private bool muerto;
-    private global::UnityEngine.GameObject myParent;
-    public Kebra() : base()
+    private GameObject myParent;
+    public Kebra()
     {
         this.giro = 90F;
     }
@@ -46,26 +47,25 @@ public class Kebra : global::UnityEngine.MonoBehaviour
         this.startRotation = this.transform.rotation;
         // The parent is kept as a reference and then detached, so the bird moves in world space;
         // FixedUpdate destroys the bird once this parent object is gone.
-        this.myParent = ((global::UnityEngine.Component)this.transform.parent).gameObject;
+        this.myParent = this.transform.parent.gameObject;
         this.transform.parent = null;
-        global::UnityEngine.GameObject c;
-        c = global::UnityEngine.GameObject.Find("/Camera");
-        if (!(bool)c)
+        GameObject c = GameObject.Find("/Camera");
+        if (!c)
         {
-            global::UnityEngine.Debug.Log("No Camera found");
+            Debug.Log("No Camera found");
         }
         else
         {
             this.mainScript = (MainScript)c.GetComponent(typeof(MainScript));
-            if (!(bool)this.mainScript)
+            if (!this.mainScript)
             {
-                global::UnityEngine.Debug.Log("No MainScript found");
+                Debug.Log("No MainScript found");
             }
         }
         // Reset runs before registration, so the first attempt starts in the same state as any
         // later reset.
         this.Reset();
-        this.mainScript.AddResetableGameObject(((global::UnityEngine.Component)this).gameObject);
+        this.mainScript.AddResetableGameObject(this.gameObject);
     }
     /// <summary>
     /// Per-step behaviour in three layers: falling below y = -3 ends the level, the first 6.5 s
@@ -83,8 +83,8 @@ public class Kebra : global::UnityEngine.MonoBehaviour
             {
                 this.muerto = true;
                 this.audio.clip = this.grito;
-                ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-                ((global::UnityEngine.AudioSource)this.audio).Play();
+                this.audio.volume = Preferences.GetFXVolume() / 100F;
+                this.audio.Play();
             }
             // GetVictoria guards Victoria so the victory sequence is started only once, even
             // though this runs every step.
@@ -97,69 +97,67 @@ public class Kebra : global::UnityEngine.MonoBehaviour
         {
             // Without its original parent the bird removes itself, so it does not outlive the part
             // of the level it belongs to.
-            if (!(bool)this.myParent)
+            if (!this.myParent)
             {
-                global::UnityEngine.Object.Destroy(((global::UnityEngine.Component)this).gameObject);
+                UnityEngine.Object.Destroy(this.gameObject);
             }
             // Entrance timeline, with t = Time.time - timeToFly and timeToFly set 2 s after Reset:
             // rise for 0 < t < 4, scream for 2.7 < t < 3.5, shrink and glide for 4.5 < t < 6, then
             // patrol from t = 6.5.
-            if (!(global::UnityEngine.Time.time >= (this.timeToFly + 6.5F)))
+            if (!(Time.time >= (this.timeToFly + 6.5F)))
             {
-                if (!(global::UnityEngine.Time.time <= this.timeToFly) && !(global::UnityEngine.Time.time >= (this.timeToFly + 4F)))
+                if (!(Time.time <= this.timeToFly) && !(Time.time >= (this.timeToFly + 4F)))
                 {
                     // Rise along a sine from the start height. At t = 4, sin(4 × 0.395) =
                     // sin(1.58) ≈ 1.0, so the bird ends about 18 units above startPosition.
-                    var temp_Float_0 = (this.startPosition.y + (global::UnityEngine.Mathf.Sin((global::UnityEngine.Time.time - this.timeToFly) * 0.395F) * 18F));
-                    var temp_Vector3_0 = this.transform.position;
-                    temp_Vector3_0.y = temp_Float_0;
-                    this.transform.position = temp_Vector3_0;
+                    Vector3 position = this.transform.position;
+                    position.y = this.startPosition.y + (Mathf.Sin((Time.time - this.timeToFly) * 0.395F) * 18F);
+                    this.transform.position = position;
                 }
                 // Scream window for 2.7 < t < 3.5. The isPlaying check keeps the clip from
                 // restarting on every step of the window.
-                if (!(global::UnityEngine.Time.time <= (this.timeToFly + 2.7F)) && !(global::UnityEngine.Time.time >= (this.timeToFly + 3.5F)))
+                if (!(Time.time <= (this.timeToFly + 2.7F)) && !(Time.time >= (this.timeToFly + 3.5F)))
                 {
-                    if (!((global::UnityEngine.AudioSource)this.audio).isPlaying)
+                    if (!this.audio.isPlaying)
                     {
                         this.audio.clip = this.grito;
-                        ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-                        ((global::UnityEngine.AudioSource)this.audio).Play();
+                        this.audio.volume = Preferences.GetFXVolume() / 100F;
+                        this.audio.Play();
                     }
                     this.animation[this.flyGrito.name].speed = 1F;
-                    ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyGrito.name, 0.1F);
+                    this.animation.CrossFade(this.flyGrito.name, 0.1F);
                 }
-                else if (!(global::UnityEngine.Time.time >= (this.timeToFly + 4.5F)))
+                else if (!(Time.time >= (this.timeToFly + 4.5F)))
                 {
-                    ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyIdle.name);
+                    this.animation.CrossFade(this.flyIdle.name);
                     // The last position before t = 4.5 is stored as the starting point of the
                     // glide below.
                     this.oldPos = this.transform.position;
                 }
                 // Glide window for 4.5 < t < 6, 1.5 s in total.
-                if (!(global::UnityEngine.Time.time <= (this.timeToFly + 4.5F)) && !(global::UnityEngine.Time.time >= (this.timeToFly + 6F)))
+                if (!(Time.time <= (this.timeToFly + 4.5F)) && !(Time.time >= (this.timeToFly + 6F)))
                 {
-                    var temp_Float_1 = (global::UnityEngine.Time.time - (this.timeToFly + 4.5F));
+                    float glideTime = Time.time - (this.timeToFly + 4.5F);
                     // Scale eases from the 1.25 set in Reset down to 1 over 1.5 s. At 0.75 s into
                     // the glide the scale is 1.125.
-                    var temp_Float_2 = global::UnityEngine.Mathf.Lerp(1.25F, 1F, temp_Float_1 / 1.5F);
-                    this.transform.localScale = new global::UnityEngine.Vector3(temp_Float_2, temp_Float_2, temp_Float_2);
+                    float scale = Mathf.Lerp(1.25F, 1F, glideTime / 1.5F);
+                    this.transform.localScale = new Vector3(scale, scale, scale);
                     // The first 0.75 s moves from oldPos to the first waypoint, and the next 0.75
                     // s moves on to the second waypoint. The second waypoint's y of 28.28427 is
                     // the cruise height that subiendo and bajando return to.
-                    if (!(temp_Float_1 >= 0.75F))
+                    if (!(glideTime >= 0.75F))
                     {
-                        this.transform.position = global::UnityEngine.Vector3.Lerp(this.oldPos, new global::UnityEngine.Vector3(-35.28261F, 26.28427F, 9.56494F), temp_Float_1 / 0.75F);
+                        this.transform.position = Vector3.Lerp(this.oldPos, new Vector3(-35.28261F, 26.28427F, 9.56494F), glideTime / 0.75F);
                     }
                     else 
                     {
-                        this.transform.position = global::UnityEngine.Vector3.Lerp(new global::UnityEngine.Vector3(-35.28261F, 26.28427F, 9.56494F), new global::UnityEngine.Vector3(-47.28261F, 28.28427F, 9.56494F), (temp_Float_1 - 0.75F) / 0.75F);
+                        this.transform.position = Vector3.Lerp(new Vector3(-35.28261F, 26.28427F, 9.56494F), new Vector3(-47.28261F, 28.28427F, 9.56494F), (glideTime - 0.75F) / 0.75F);
                     }
                 }
             }
             else 
             {
-                var switchTmp_0 = this.estado;
-                switch (switchTmp_0)
+                switch (this.estado)
                 {
                     // The first step after the entrance starts the patrol heading toward lower z.
                     case Estado.none:
@@ -174,11 +172,11 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                         {
                             if (this.tortugaCogida)
                             {
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyTaking.name);
+                                this.animation.CrossFade(this.flyTaking.name);
                             }
                             else 
                             {
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyIdle.name);
+                                this.animation.CrossFade(this.flyIdle.name);
                             }
                             // izq records which leg is being flown. The warning, throw and climb
                             // states read it to know which way to turn and which leg comes next.
@@ -186,44 +184,40 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             // Fly at 4 units/s along z until the edge of the patrol lane.
                             if (!(this.transform.position.z >= 17.8F))
                             {
-                                var temp_Float_3 = (this.transform.position.z + (global::UnityEngine.Time.deltaTime * 4F));
-                                var temp_Vector3_1 = this.transform.position;
-                                temp_Vector3_1.z = temp_Float_3;
-                                this.transform.position = temp_Vector3_1;
+                                Vector3 position = this.transform.position;
+                                position.z = this.transform.position.z + (Time.deltaTime * 4F);
+                                this.transform.position = position;
                                 // giro tracks the heading of this leg separately from eulerAngles:
                                 // 45 for one leg, 135 for the other, 90 side-on. The bird turns at
                                 // 250 °/s, so a 90° turn takes about 0.36 s.
                                 if (!(this.giro >= 135F))
                                 {
-                                    var temp_Float_4 = (this.transform.eulerAngles.y + (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_2 = this.transform.eulerAngles;
-                                    temp_Vector3_2.y = temp_Float_4;
-                                    this.transform.eulerAngles = temp_Vector3_2;
-                                    this.giro += global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro += Time.deltaTime * 250F;
                                 }
                                 // If the last step overshot 135, the extra amount is turned back
                                 // off eulerAngles and giro is clamped. Example: giro 140 turns the
                                 // heading back by 5°.
                                 if (!(this.giro <= 135F))
                                 {
-                                    var temp_Float_5 = (this.transform.eulerAngles.y + (135F - this.giro));
-                                    var temp_Vector3_3 = this.transform.eulerAngles;
-                                    temp_Vector3_3.y = temp_Float_5;
-                                    this.transform.eulerAngles = temp_Vector3_3;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (135F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 135F;
                                 }
                             }
                             else if (!this.tortugaCogida)
                             {
-                                global::UnityEngine.RaycastHit[] hits;
                                 // Sphere of radius 2 cast 10 units down. Any collider whose name
                                 // starts with "t" counts as a turtle to grab.
-                                hits = global::UnityEngine.Physics.SphereCastAll(this.transform.position, 2F, -global::UnityEngine.Vector3.up, 10F);
+                                RaycastHit[] hits = Physics.SphereCastAll(this.transform.position, 2F, -Vector3.up, 10F);
                                 for (int i = 0; i < hits.Length; i++)
                                 {
-                                    if (((global::UnityEngine.Object)hits[i].collider.gameObject).name.StartsWith("t"))
+                                    if (hits[i].collider.gameObject.name.StartsWith("t"))
                                     {
-                                        global::UnityEngine.Debug.Log("Tortuga localizada");
+                                        Debug.Log("Tortuga localizada");
                                         this.estado = Estado.avisandoAbajo;
                                         // -1 marks the warning as not yet started. avisandoAbajo
                                         // uses this on its first step to play the scream and set
@@ -238,15 +232,14 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                     // least two plain passes separate upward attacks.
                                     if (this.giros > 1)
                                     {
-                                        global::UnityEngine.RaycastHit[] hits2;
-                                        hits2 = global::UnityEngine.Physics.SphereCastAll(this.transform.position, 2F, global::UnityEngine.Vector3.up, 10F);
-                                        for (int i_1 = 0; i_1 < hits2.Length; i_1++)
+                                        RaycastHit[] hits2 = Physics.SphereCastAll(this.transform.position, 2F, Vector3.up, 10F);
+                                        for (int j = 0; j < hits2.Length; j++)
                                         {
                                             // Objects above whose names start with these prefixes
                                             // trigger the upward attack.
-                                            if (((global::UnityEngine.Object)hits2[i_1].collider.gameObject).name.StartsWith("peng") || ((global::UnityEngine.Object)hits2[i_1].collider.gameObject).name.StartsWith("con") || ((global::UnityEngine.Object)hits2[i_1].collider.gameObject).name.StartsWith("bom") || ((global::UnityEngine.Object)hits2[i_1].collider.gameObject).name.StartsWith("Plo"))
+                                            if (hits2[j].collider.gameObject.name.StartsWith("peng") || hits2[j].collider.gameObject.name.StartsWith("con") || hits2[j].collider.gameObject.name.StartsWith("bom") || hits2[j].collider.gameObject.name.StartsWith("Plo"))
                                             {
-                                                global::UnityEngine.Debug.Log("Arriba hay cochas");
+                                                Debug.Log("Arriba hay cochas");
                                                 this.estado = Estado.avisandoArriba;
                                                 this.startTimeAtaque = -1F;
                                                 // giros is reset so the pass count starts again
@@ -280,7 +273,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                     // zero.
                                     this.giradoLanzamiento = 0;
                                     this.estado = Estado.lanzando;
-                                    this.mainScript.zoomOut(new global::UnityEngine.Vector3(-83.81722F, 33.49393F, 12.37516F));
+                                    this.mainScript.zoomOut(new Vector3(-83.81722F, 33.49393F, 12.37516F));
                                     this.mainScript.BackToZoomDelayed();
                                     this.estado = Estado.lanzando;
                                 }
@@ -293,49 +286,45 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                         {
                             if (this.tortugaCogida)
                             {
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyTaking.name);
+                                this.animation.CrossFade(this.flyTaking.name);
                             }
                             else 
                             {
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyIdle.name);
+                                this.animation.CrossFade(this.flyIdle.name);
                             }
                             this.izq = false;
                             if (!(this.transform.position.z <= 4.08F))
                             {
-                                var temp_Float_6 = (this.transform.position.z - (global::UnityEngine.Time.deltaTime * 4F));
-                                var temp_Vector3_4 = this.transform.position;
-                                temp_Vector3_4.z = temp_Float_6;
-                                this.transform.position = temp_Vector3_4;
+                                Vector3 position = this.transform.position;
+                                position.z = this.transform.position.z - (Time.deltaTime * 4F);
+                                this.transform.position = position;
                                 // Turn at 250 °/s until giro reaches 45. The next block trims any
                                 // overshoot below 45.
                                 if (!(this.giro <= 45F))
                                 {
-                                    var temp_Float_7 = (this.transform.eulerAngles.y - (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_5 = this.transform.eulerAngles;
-                                    temp_Vector3_5.y = temp_Float_7;
-                                    this.transform.eulerAngles = temp_Vector3_5;
-                                    this.giro -= global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y - (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro -= Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro >= 45F))
                                 {
-                                    var temp_Float_8 = (this.transform.eulerAngles.y + (45F - this.giro));
-                                    var temp_Vector3_6 = this.transform.eulerAngles;
-                                    temp_Vector3_6.y = temp_Float_8;
-                                    this.transform.eulerAngles = temp_Vector3_6;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (45F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 45F;
                                 }
                             }
                             else if (!this.tortugaCogida)
                             {
-                                global::UnityEngine.RaycastHit[] hits_1;
                                 // Same turtle scan as the other leg. A match here moves the bird
                                 // to the downward warning.
-                                hits_1 = global::UnityEngine.Physics.SphereCastAll(this.transform.position, 2F, -global::UnityEngine.Vector3.up, 10F);
-                                for (int i_2 = 0; i_2 < hits_1.Length; i_2++)
+                                RaycastHit[] hits = Physics.SphereCastAll(this.transform.position, 2F, -Vector3.up, 10F);
+                                for (int i = 0; i < hits.Length; i++)
                                 {
-                                    if (((global::UnityEngine.Object)hits_1[i_2].collider.gameObject).name.StartsWith("t"))
+                                    if (hits[i].collider.gameObject.name.StartsWith("t"))
                                     {
-                                        global::UnityEngine.Debug.Log("Tortuga localizada");
+                                        Debug.Log("Tortuga localizada");
                                         this.estado = Estado.avisandoAbajo;
                                         this.startTimeAtaque = -1F;
                                         break;
@@ -347,13 +336,12 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                     // upward.
                                     if (this.giros > 1)
                                     {
-                                        global::UnityEngine.RaycastHit[] hits2_1;
-                                        hits2_1 = global::UnityEngine.Physics.SphereCastAll(this.transform.position, 2F, global::UnityEngine.Vector3.up, 10F);
-                                        for (int i_3 = 0; i_3 < hits2_1.Length; i_3++)
+                                        RaycastHit[] hits2 = Physics.SphereCastAll(this.transform.position, 2F, Vector3.up, 10F);
+                                        for (int j = 0; j < hits2.Length; j++)
                                         {
-                                            if (((global::UnityEngine.Object)hits2_1[i_3].collider.gameObject).name.StartsWith("peng") || ((global::UnityEngine.Object)hits2_1[i_3].collider.gameObject).name.StartsWith("con") || ((global::UnityEngine.Object)hits2_1[i_3].collider.gameObject).name.StartsWith("bom") || ((global::UnityEngine.Object)hits2_1[i_3].collider.gameObject).name.StartsWith("Plo"))
+                                            if (hits2[j].collider.gameObject.name.StartsWith("peng") || hits2[j].collider.gameObject.name.StartsWith("con") || hits2[j].collider.gameObject.name.StartsWith("bom") || hits2[j].collider.gameObject.name.StartsWith("Plo"))
                                             {
-                                                global::UnityEngine.Debug.Log("Arriba hay cochas");
+                                                Debug.Log("Arriba hay cochas");
                                                 this.estado = Estado.avisandoArriba;
                                                 this.startTimeAtaque = -1F;
                                                 this.giros = 0;
@@ -382,7 +370,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 if (this.giros > 1)
                                 {
                                     this.giradoLanzamiento = 0;
-                                    this.mainScript.zoomOut(new global::UnityEngine.Vector3(-83.81722F, 33.49393F, 12.37516F));
+                                    this.mainScript.zoomOut(new Vector3(-83.81722F, 33.49393F, 12.37516F));
                                     this.mainScript.BackToZoomDelayed();
                                     this.estado = Estado.lanzando;
                                 }
@@ -399,18 +387,16 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             {
                                 if (!(this.giro <= 90F))
                                 {
-                                    var temp_Float_9 = (this.transform.eulerAngles.y - (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_7 = this.transform.eulerAngles;
-                                    temp_Vector3_7.y = temp_Float_9;
-                                    this.transform.eulerAngles = temp_Vector3_7;
-                                    this.giro -= global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y - (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro -= Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro >= 90F))
                                 {
-                                    var temp_Float_10 = (this.transform.eulerAngles.y + (90F - this.giro));
-                                    var temp_Vector3_8 = this.transform.eulerAngles;
-                                    temp_Vector3_8.y = temp_Float_10;
-                                    this.transform.eulerAngles = temp_Vector3_8;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (90F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 90F;
                                 }
                             }
@@ -418,18 +404,16 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             {
                                 if (!(this.giro >= 90F))
                                 {
-                                    var temp_Float_11 = (this.transform.eulerAngles.y + (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_9 = this.transform.eulerAngles;
-                                    temp_Vector3_9.y = temp_Float_11;
-                                    this.transform.eulerAngles = temp_Vector3_9;
-                                    this.giro += global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro += Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro <= 90F))
                                 {
-                                    var temp_Float_12 = (this.transform.eulerAngles.y + (90F - this.giro));
-                                    var temp_Vector3_10 = this.transform.eulerAngles;
-                                    temp_Vector3_10.y = temp_Float_12;
-                                    this.transform.eulerAngles = temp_Vector3_10;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (90F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 90F;
                                 }
                             }
@@ -438,21 +422,21 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             if (!(this.startTimeAtaque >= 0F))
                             {
                                 this.audio.clip = this.grito;
-                                ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-                                ((global::UnityEngine.AudioSource)this.audio).Play();
+                                this.audio.volume = Preferences.GetFXVolume() / 100F;
+                                this.audio.Play();
                                 // The scream animation plays at 1.75× speed here, against 1× in
                                 // the entrance.
                                 this.animation[this.flyGrito.name].speed = 1.75F;
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyGrito.name);
+                                this.animation.CrossFade(this.flyGrito.name);
                                 // Dive time is 1.7 s from now. The camera zooms out to show the
                                 // attack and returns on its own delay.
-                                this.startTimeAtaque = global::UnityEngine.Time.time + 1.7F;
-                                this.mainScript.zoomOut(new global::UnityEngine.Vector3(-83.81722F, 33.49393F, 12.37516F));
+                                this.startTimeAtaque = Time.time + 1.7F;
+                                this.mainScript.zoomOut(new Vector3(-83.81722F, 33.49393F, 12.37516F));
                                 this.mainScript.BackToZoomDelayed();
                             }
-                            else if (!(global::UnityEngine.Time.time <= this.startTimeAtaque))
+                            else if (!(Time.time <= this.startTimeAtaque))
                             {
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.ataqueAbajo.name);
+                                this.animation.CrossFade(this.ataqueAbajo.name);
                                 this.estado = Estado.ataqueAbajo;
                             }
                             break;
@@ -464,18 +448,16 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             {
                                 if (!(this.giro <= 90F))
                                 {
-                                    var temp_Float_13 = (this.transform.eulerAngles.y - (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_11 = this.transform.eulerAngles;
-                                    temp_Vector3_11.y = temp_Float_13;
-                                    this.transform.eulerAngles = temp_Vector3_11;
-                                    this.giro -= global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y - (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro -= Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro >= 90F))
                                 {
-                                    var temp_Float_14 = (this.transform.eulerAngles.y + (90F - this.giro));
-                                    var temp_Vector3_12 = this.transform.eulerAngles;
-                                    temp_Vector3_12.y = temp_Float_14;
-                                    this.transform.eulerAngles = temp_Vector3_12;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (90F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 90F;
                                 }
                             }
@@ -483,35 +465,33 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             {
                                 if (!(this.giro >= 90F))
                                 {
-                                    var temp_Float_15 = (this.transform.eulerAngles.y + (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_13 = this.transform.eulerAngles;
-                                    temp_Vector3_13.y = temp_Float_15;
-                                    this.transform.eulerAngles = temp_Vector3_13;
-                                    this.giro += global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro += Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro <= 90F))
                                 {
-                                    var temp_Float_16 = (this.transform.eulerAngles.y + (90F - this.giro));
-                                    var temp_Vector3_14 = this.transform.eulerAngles;
-                                    temp_Vector3_14.y = temp_Float_16;
-                                    this.transform.eulerAngles = temp_Vector3_14;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (90F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 90F;
                                 }
                             }
                             if (!(this.startTimeAtaque >= 0F))
                             {
                                 this.audio.clip = this.grito;
-                                ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-                                ((global::UnityEngine.AudioSource)this.audio).Play();
+                                this.audio.volume = Preferences.GetFXVolume() / 100F;
+                                this.audio.Play();
                                 this.animation[this.flyGrito.name].speed = 1.75F;
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyGrito.name);
-                                this.startTimeAtaque = global::UnityEngine.Time.time + 1.7F;
-                                this.mainScript.zoomOut(new global::UnityEngine.Vector3(-83.81722F, 33.49393F, 12.37516F));
+                                this.animation.CrossFade(this.flyGrito.name);
+                                this.startTimeAtaque = Time.time + 1.7F;
+                                this.mainScript.zoomOut(new Vector3(-83.81722F, 33.49393F, 12.37516F));
                                 this.mainScript.BackToZoomDelayed();
                             }
-                            else if (!(global::UnityEngine.Time.time <= this.startTimeAtaque))
+                            else if (!(Time.time <= this.startTimeAtaque))
                             {
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.ataqueArriba.name);
+                                this.animation.CrossFade(this.ataqueArriba.name);
                                 this.estado = Estado.ataqueArriba;
                             }
                             break;
@@ -522,25 +502,23 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                         {
                             if (!(this.transform.position.y <= 21F))
                             {
-                                var temp_Float_17 = (this.transform.position.y - (global::UnityEngine.Time.deltaTime * 10F));
-                                var temp_Vector3_15 = this.transform.position;
-                                temp_Vector3_15.y = temp_Float_17;
-                                this.transform.position = temp_Vector3_15;
+                                Vector3 position = this.transform.position;
+                                position.y = this.transform.position.y - (Time.deltaTime * 10F);
+                                this.transform.position = position;
                             }
                             else 
                             {
-                                global::UnityEngine.RaycastHit[] hits_2;
                                 // The grab sphere has radius 1, half the size used for spotting,
                                 // so a turtle seen from the lane can still be missed.
-                                hits_2 = global::UnityEngine.Physics.SphereCastAll(this.transform.position, 1F, -global::UnityEngine.Vector3.up, 10F);
-                                for (int i_4 = 0; i_4 < hits_2.Length; i_4++)
+                                RaycastHit[] hits = Physics.SphereCastAll(this.transform.position, 1F, -Vector3.up, 10F);
+                                for (int i = 0; i < hits.Length; i++)
                                 {
-                                    if (((global::UnityEngine.Object)hits_2[i_4].collider.gameObject).name.StartsWith("t"))
+                                    if (hits[i].collider.gameObject.name.StartsWith("t"))
                                     {
                                         // Parenting the turtle to the bird makes it follow the
                                         // bird until it is thrown.
-                                        hits_2[i_4].collider.transform.parent = this.transform;
-                                        this.tortuga = hits_2[i_4].collider.gameObject;
+                                        hits[i].collider.transform.parent = this.transform;
+                                        this.tortuga = hits[i].collider.gameObject;
                                         this.tortugaCogida = true;
                                         ((Turtle)this.tortuga.GetComponent(typeof(Turtle))).TakeByBird();
                                         // giros starts from zero so the throw comes after the set
@@ -551,11 +529,11 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 }
                                 if (!this.tortugaCogida)
                                 {
-                                    ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyIdle.name);
+                                    this.animation.CrossFade(this.flyIdle.name);
                                 }
                                 else 
                                 {
-                                    ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyTaking.name);
+                                    this.animation.CrossFade(this.flyTaking.name);
                                 }
                                 this.estado = Estado.subiendo;
                             }
@@ -566,10 +544,9 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                         {
                             if (!(this.transform.position.y >= 41F))
                             {
-                                var temp_Float_18 = (this.transform.position.y + (global::UnityEngine.Time.deltaTime * 25F));
-                                var temp_Vector3_16 = this.transform.position;
-                                temp_Vector3_16.y = temp_Float_18;
-                                this.transform.position = temp_Vector3_16;
+                                Vector3 position = this.transform.position;
+                                position.y = this.transform.position.y + (Time.deltaTime * 25F);
+                                this.transform.position = position;
                                 // Above y = 30 the bird is pushing the block over it. Which block
                                 // depends on the side of the lane: bloque2 below z = 10, bloque1
                                 // otherwise.
@@ -581,10 +558,9 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                         {
                                             // The block rises at the same 25 units/s as the bird,
                                             // so it stays on top of it.
-                                            var temp_Float_19 = (this.bloque2.transform.position.y + (global::UnityEngine.Time.deltaTime * 25F));
-                                            var temp_Vector3_17 = this.bloque2.transform.position;
-                                            temp_Vector3_17.y = temp_Float_19;
-                                            this.bloque2.transform.position = temp_Vector3_17;
+                                            Vector3 bloque2Position = this.bloque2.transform.position;
+                                            bloque2Position.y = this.bloque2.transform.position.y + (Time.deltaTime * 25F);
+                                            this.bloque2.transform.position = bloque2Position;
                                             // Above y = 38 the block is considered smashed. The
                                             // explosive is moved onto it and told to Explode.
                                             if (!(this.transform.position.y <= 38F))
@@ -593,8 +569,8 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                                 this.explosive2.SetActive(true);
                                                 this.explosive2.SendMessage("Explode");
                                                 this.audio.clip = this.bloqueRoto;
-                                                ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-                                                ((global::UnityEngine.AudioSource)this.audio).Play();
+                                                this.audio.volume = Preferences.GetFXVolume() / 100F;
+                                                this.audio.Play();
                                             }
                                         }
                                     }
@@ -602,10 +578,9 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                     {
                                         if (this.bloque1.activeSelf)
                                         {
-                                            var temp_Float_20 = (this.bloque1.transform.position.y + (global::UnityEngine.Time.deltaTime * 25F));
-                                            var temp_Vector3_18 = this.bloque1.transform.position;
-                                            temp_Vector3_18.y = temp_Float_20;
-                                            this.bloque1.transform.position = temp_Vector3_18;
+                                            Vector3 bloque1Position = this.bloque1.transform.position;
+                                            bloque1Position.y = this.bloque1.transform.position.y + (Time.deltaTime * 25F);
+                                            this.bloque1.transform.position = bloque1Position;
                                         }
                                         if (this.bloque1.activeSelf && !(this.transform.position.y <= 38F))
                                         {
@@ -613,12 +588,12 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                             this.explosive1.SetActive(true);
                                             this.explosive1.SendMessage("Explode");
                                             this.audio.clip = this.bloqueRoto;
-                                            ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-                                            ((global::UnityEngine.AudioSource)this.audio).Play();
+                                            this.audio.volume = Preferences.GetFXVolume() / 100F;
+                                            this.audio.Play();
                                         }
                                     }
                                 }
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.ataqueArriba.name);
+                                this.animation.CrossFade(this.ataqueArriba.name);
                             }
                             else 
                             {
@@ -632,10 +607,9 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                         {
                             if (!(this.transform.position.y >= 28.28427F))
                             {
-                                var temp_Float_21 = (this.transform.position.y + (global::UnityEngine.Time.deltaTime * 5F));
-                                var temp_Vector3_19 = this.transform.position;
-                                temp_Vector3_19.y = temp_Float_21;
-                                this.transform.position = temp_Vector3_19;
+                                Vector3 position = this.transform.position;
+                                position.y = this.transform.position.y + (Time.deltaTime * 5F);
+                                this.transform.position = position;
                             }
                             else if (this.izq)
                             {
@@ -651,13 +625,12 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                     // the opposite leg.
                     case Estado.bajando:
                         {
-                            ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyIdle.name);
+                            this.animation.CrossFade(this.flyIdle.name);
                             if (!(this.transform.position.y <= 28.28427F))
                             {
-                                var temp_Float_22 = (this.transform.position.y - (global::UnityEngine.Time.deltaTime * 5F));
-                                var temp_Vector3_20 = this.transform.position;
-                                temp_Vector3_20.y = temp_Float_22;
-                                this.transform.position = temp_Vector3_20;
+                                Vector3 position = this.transform.position;
+                                position.y = this.transform.position.y - (Time.deltaTime * 5F);
+                                this.transform.position = position;
                             }
                             else if (this.izq)
                             {
@@ -673,52 +646,49 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                     // the hit.
                     case Estado.grogui:
                         {
-                            if (!(global::UnityEngine.Time.time <= this.timeGrogui))
+                            if (!(Time.time <= this.timeGrogui))
                             {
                                 // The lifted block on the bird's side sinks back at 5 units/s
                                 // until it reaches y = 36.5174.
                                 if (!(this.transform.position.z >= 10))
                                 {
-                                    if ((bool)this.bloque2.activeSelf)
+                                    if (this.bloque2.activeSelf)
                                     {
                                         if (!(this.bloque2.transform.position.y <= 36.5174F))
                                         {
-                                            var temp_Float_23 = (this.bloque2.transform.position.y - (global::UnityEngine.Time.deltaTime * 5F));
-                                            var temp_Vector3_21 = this.bloque2.transform.position;
-                                            temp_Vector3_21.y = temp_Float_23;
-                                            this.bloque2.transform.position = temp_Vector3_21;
+                                            Vector3 bloque2Position = this.bloque2.transform.position;
+                                            bloque2Position.y = this.bloque2.transform.position.y - (Time.deltaTime * 5F);
+                                            this.bloque2.transform.position = bloque2Position;
                                         }
                                     }
                                 }
                                 else 
                                 {
-                                    if ((bool)this.bloque1.activeSelf)
+                                    if (this.bloque1.activeSelf)
                                     {
                                         if (!(this.bloque1.transform.position.y <= 36.5174F))
                                         {
-                                            var temp_Float_24 = (this.bloque1.transform.position.y - (global::UnityEngine.Time.deltaTime * 5F));
-                                            var temp_Vector3_22 = this.bloque1.transform.position;
-                                            temp_Vector3_22.y = temp_Float_24;
-                                            this.bloque1.transform.position = temp_Vector3_22;
+                                            Vector3 bloque1Position = this.bloque1.transform.position;
+                                            bloque1Position.y = this.bloque1.transform.position.y - (Time.deltaTime * 5F);
+                                            this.bloque1.transform.position = bloque1Position;
                                         }
                                     }
                                 }
-                                ((global::UnityEngine.Animation)this.animation).CrossFade(this.aniGrogui.name);
+                                this.animation.CrossFade(this.aniGrogui.name);
                                 // The fall floor depends on the bridge: with puente's local x at
                                 // or above -40 the bird stops at 18.5. Otherwise it falls to -20,
                                 // which is below the -3 limit and triggers victory.
                                 if (!(this.transform.position.y <= (this.puente.transform.localPosition.x >= -40 ? 18.5F : -20F)))
                                 {
-                                    var temp_Float_25 = (this.transform.position.y - (global::UnityEngine.Time.deltaTime * 25F));
-                                    var temp_Vector3_23 = this.transform.position;
-                                    temp_Vector3_23.y = temp_Float_25;
-                                    this.transform.position = temp_Vector3_23;
+                                    Vector3 position = this.transform.position;
+                                    position.y = this.transform.position.y - (Time.deltaTime * 25F);
+                                    this.transform.position = position;
                                 }
                                 // The bird recovers once the stun clip has played past 5 s, then
                                 // climbs back to cruise height.
                                 if (!(this.animation[this.aniGrogui.name].time <= 5F))
                                 {
-                                    ((global::UnityEngine.Animation)this.animation).CrossFade(this.flyIdle.name);
+                                    this.animation.CrossFade(this.flyIdle.name);
                                     this.estado = Estado.subiendo;
                                 }
                             }
@@ -736,18 +706,16 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             {
                                 if (!(this.giro <= 45F))
                                 {
-                                    var temp_Float_26 = (this.transform.eulerAngles.y - (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_24 = this.transform.eulerAngles;
-                                    temp_Vector3_24.y = temp_Float_26;
-                                    this.transform.eulerAngles = temp_Vector3_24;
-                                    this.giro -= global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y - (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro -= Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro >= 45F))
                                 {
-                                    var temp_Float_27 = (this.transform.eulerAngles.y + (45F - this.giro));
-                                    var temp_Vector3_25 = this.transform.eulerAngles;
-                                    temp_Vector3_25.y = temp_Float_27;
-                                    this.transform.eulerAngles = temp_Vector3_25;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (45F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 45F;
                                     golpeado = true;
                                 }
@@ -762,18 +730,16 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                             {
                                 if (!(this.giro >= 135F))
                                 {
-                                    var temp_Float_28 = (this.transform.eulerAngles.y + (global::UnityEngine.Time.deltaTime * 250F));
-                                    var temp_Vector3_26 = this.transform.eulerAngles;
-                                    temp_Vector3_26.y = temp_Float_28;
-                                    this.transform.eulerAngles = temp_Vector3_26;
-                                    this.giro += global::UnityEngine.Time.deltaTime * 250F;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (Time.deltaTime * 250F);
+                                    this.transform.eulerAngles = angles;
+                                    this.giro += Time.deltaTime * 250F;
                                 }
                                 if (!(this.giro <= 135F))
                                 {
-                                    var temp_Float_29 = (this.transform.eulerAngles.y + (135F - this.giro));
-                                    var temp_Vector3_27 = this.transform.eulerAngles;
-                                    temp_Vector3_27.y = temp_Float_29;
-                                    this.transform.eulerAngles = temp_Vector3_27;
+                                    Vector3 angles = this.transform.eulerAngles;
+                                    angles.y = this.transform.eulerAngles.y + (135F - this.giro);
+                                    this.transform.eulerAngles = angles;
                                     this.giro = 135F;
                                     golpeado = true;
                                 }
@@ -792,36 +758,33 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                     ((Turtle)this.tortuga.GetComponent(typeof(Turtle))).UnTakeByBird();
                                     // The turtle is put on a fixed x and given 20 units/s along z,
                                     // sent away in the direction the leg was heading.
-                                    var temp_Float_30 = -47.23459F;
-                                    var temp_Vector3_28 = this.tortuga.transform.position;
-                                    temp_Vector3_28.x = temp_Float_30;
-                                    this.tortuga.transform.position = temp_Vector3_28;
+                                    Vector3 tortugaPosition = this.tortuga.transform.position;
+                                    tortugaPosition.x = -47.23459F;
+                                    this.tortuga.transform.position = tortugaPosition;
                                     if (this.izq)
                                     {
-                                        var temp_Float_31 = -20F;
-                                        var temp_Vector3_29 = this.tortuga.rigidbody.velocity;
-                                        temp_Vector3_29.z = temp_Float_31;
-                                        this.tortuga.rigidbody.velocity = temp_Vector3_29;
+                                        Vector3 tortugaVelocity = this.tortuga.rigidbody.velocity;
+                                        tortugaVelocity.z = -20F;
+                                        this.tortuga.rigidbody.velocity = tortugaVelocity;
                                     }
                                     else 
                                     {
-                                        var temp_Float_32 = 20F;
-                                        var temp_Vector3_30 = this.tortuga.rigidbody.velocity;
-                                        temp_Vector3_30.z = temp_Float_32;
-                                        this.tortuga.rigidbody.velocity = temp_Vector3_30;
+                                        Vector3 tortugaVelocity = this.tortuga.rigidbody.velocity;
+                                        tortugaVelocity.z = 20F;
+                                        this.tortuga.rigidbody.velocity = tortugaVelocity;
                                     }
                                 }
                                 // 6.3 is assigned exactly when the loop ends, so this float
                                 // equality is reached and stops the loop.
                                 if (this.giradoLanzamiento != 6.3F)
                                 {
-                                    ((global::UnityEngine.Component)this).transform.Rotate(((global::UnityEngine.Component)this).transform.right, -7.5F * global::UnityEngine.Time.deltaTime * 57.29578F, global::UnityEngine.Space.World);
-                                    this.giradoLanzamiento += 7.5F * global::UnityEngine.Time.deltaTime;
+                                    this.transform.Rotate(this.transform.right, -7.5F * Time.deltaTime * Mathf.Rad2Deg, Space.World);
+                                    this.giradoLanzamiento += 7.5F * Time.deltaTime;
                                     // Past 6.3 rad the overshoot, in degrees, is turned back and
                                     // the counter clamped. 360.9634 is 6.3 rad expressed in degrees.
                                     if (!(this.giradoLanzamiento <= 6.3F))
                                     {
-                                        ((global::UnityEngine.Component)this).transform.Rotate(((global::UnityEngine.Component)this).transform.right, this.giradoLanzamiento * 57.29578F - 360.9634F, global::UnityEngine.Space.World);
+                                        this.transform.Rotate(this.transform.right, this.giradoLanzamiento * Mathf.Rad2Deg - 360.9634F, Space.World);
                                         this.giradoLanzamiento = 6.3F;
                                     }
                                 }
@@ -833,7 +796,7 @@ public class Kebra : global::UnityEngine.MonoBehaviour
                                 {
                                     this.estado = Estado.volandoIzq;
                                 }
-                                global::UnityEngine.Debug.Log(this.giradoLanzamiento);
+                                Debug.Log(this.giradoLanzamiento);
                             }
                             break;
                         }
@@ -845,9 +808,9 @@ public class Kebra : global::UnityEngine.MonoBehaviour
     /// Only an object named exactly "Plomo" that is above the bird's centre when it hits stuns the
     /// bird. A hit from below or from the side does nothing.
     /// </summary>
-    public virtual void OnCollisionEnter(global::UnityEngine.Collision collision)
+    public virtual void OnCollisionEnter(Collision collision)
     {
-        if (((global::UnityEngine.Object)collision.gameObject).name == "Plomo")
+        if (collision.gameObject.name == "Plomo")
         {
             if (!(collision.transform.position.y <= this.transform.position.y))
             {
@@ -863,13 +826,13 @@ public class Kebra : global::UnityEngine.MonoBehaviour
     {
         if (this.estado != Estado.grogui)
         {
-            global::UnityEngine.Debug.Log("Kebra Grogui!!!");
+            Debug.Log("Kebra Grogui!!!");
             this.estado = Estado.grogui;
             this.audio.clip = this.yunque;
-            ((global::UnityEngine.AudioSource)this.audio).volume = Preferences.GetFXVolume() / 100F;
-            ((global::UnityEngine.AudioSource)this.audio).Play();
+            this.audio.volume = Preferences.GetFXVolume() / 100F;
+            this.audio.Play();
             // The stun starts 0.5 s after the hit.
-            this.timeGrogui = global::UnityEngine.Time.time + 0.5F;
+            this.timeGrogui = Time.time + 0.5F;
         }
     }
     /// <summary>
@@ -879,13 +842,13 @@ public class Kebra : global::UnityEngine.MonoBehaviour
     public virtual void Reset()
     {
         this.muerto = false;
-        if ((global::UnityEngine.Object)this.explosive1 == (global::UnityEngine.Object)null)
+        if (this.explosive1 == null)
         {
-            this.explosive1 = global::UnityEngine.Object.Instantiate(global::UnityEngine.Resources.Load("Prefabs/Explosive")) as global::UnityEngine.GameObject;
+            this.explosive1 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Explosive")) as GameObject;
         }
-        if ((global::UnityEngine.Object)this.explosive2 == (global::UnityEngine.Object)null)
+        if (this.explosive2 == null)
         {
-            this.explosive2 = global::UnityEngine.Object.Instantiate(global::UnityEngine.Resources.Load("Prefabs/Explosive")) as global::UnityEngine.GameObject;
+            this.explosive2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Explosive")) as GameObject;
         }
         this.bloque1.SetActive(true);
         this.bloque2.SetActive(true);
@@ -893,28 +856,23 @@ public class Kebra : global::UnityEngine.MonoBehaviour
         this.explosive1.name = "Explosive1";
         this.explosive2.name = "Explosive2";
         // Both blocks are put back to the same local z of 22.5174.
-        var temp_Float_33 = 22.5174F;
-        var temp_Vector3_31 = this.bloque1.transform.localPosition;
-        temp_Vector3_31.z = temp_Float_33;
-        this.bloque1.transform.localPosition = temp_Vector3_31;
-        var temp_Float_34 = 22.5174F;
-        var temp_Vector3_32 = this.bloque2.transform.localPosition;
-        temp_Vector3_32.z = temp_Float_34;
-        this.bloque2.transform.localPosition = temp_Vector3_32;
+        Vector3 bloque1Position = this.bloque1.transform.localPosition;
+        bloque1Position.z = 22.5174F;
+        this.bloque1.transform.localPosition = bloque1Position;
+        Vector3 bloque2Position = this.bloque2.transform.localPosition;
+        bloque2Position.z = 22.5174F;
+        this.bloque2.transform.localPosition = bloque2Position;
         this.giros = 0;
         this.giro = 90F;
         this.tortugaCogida = false;
-        ((global::UnityEngine.Animation)this.animation).Play(this.flyIdle.name);
+        this.animation.Play(this.flyIdle.name);
         this.transform.position = this.startPosition;
         this.transform.rotation = this.startRotation;
         // The entrance timeline starts 2 s after the reset.
-        this.timeToFly = global::UnityEngine.Time.time + 2F;
+        this.timeToFly = Time.time + 2F;
         // The bird starts at 1.25 scale. The entrance glide shrinks it to 1.
-        this.transform.localScale = new global::UnityEngine.Vector3(1.25F, 1.25F, 1.25F);
+        this.transform.localScale = new Vector3(1.25F, 1.25F, 1.25F);
         // Estado.none makes the first step after the entrance start the patrol.
         this.estado = Estado.none;
-    }
-    public virtual void Main()
-    {
     }
 }
