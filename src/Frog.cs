@@ -78,7 +78,7 @@ public class Frog : MonoBehaviour
         }
 
         // Kept so Start can restore it after defeat moves the frog to layer 19.
-        originalLayer = (this as Component).gameObject.layer;
+        originalLayer = gameObject.layer;
     }
 
     public virtual void Start()
@@ -130,12 +130,12 @@ public class Frog : MonoBehaviour
         startTime = Time.time + pausa2;
 		saltando = false;
         rotationTarget = transform.rotation;
-        (transform as Component).gameObject.layer = originalLayer;
+        gameObject.layer = originalLayer;
         // Layer 29 frogs stay physics-driven. All others are moved only by setting their position.
         if (originalLayer != 29)
         {
             rigidbody.isKinematic = true;
-            (this as Component).rigidbody.useGravity = false;
+            rigidbody.useGravity = false;
         }
     }
 
@@ -160,28 +160,28 @@ public class Frog : MonoBehaviour
         {
             // Once defeated, the frog becomes a free rigidbody on layer 19, thrown along z away
             // from the explosion and spinning, once; gravity then bends its flight.
-            if (mainScript.explosition != Vector3.zero && (this as Component).gameObject.layer != 19)
+            if (mainScript.explosition != Vector3.zero && gameObject.layer != 19)
             {
                 rigidbody.isKinematic = false;
-                (this as Component).rigidbody.useGravity = true;
-                (this as Component).gameObject.layer = 19;
+                rigidbody.useGravity = true;
+                gameObject.layer = 19;
                 if (mainScript.level == 19)
                     rigidbody.constraints = RigidbodyConstraints.None;
 
                 if (mainScript.GetExplosition().z <= transform.position.z)
-                    (transform as Component).rigidbody.velocity = new Vector3(-10, 15, 5);
+                    rigidbody.velocity = new Vector3(-10, 15, 5);
                 else
-                    (transform as Component).rigidbody.velocity = new Vector3(-10, 15, -5);
+                    rigidbody.velocity = new Vector3(-10, 15, -5);
 
-                (this as Component).rigidbody.angularVelocity = new Vector3(10, 20, 10);
-                (this as Component).rigidbody.useGravity = true;
+                rigidbody.angularVelocity = new Vector3(10, 20, 10);
+                rigidbody.useGravity = true;
                 animation.CrossFade(animJump.name);
             }
         }
 
         // Layer 19 means it has been flung, so all hopping logic stops until Start restores the
         // layer.
-        if ((transform as Component).gameObject.layer == 19)
+        if (gameObject.layer == 19)
             return;
 
         if (tipoSalto == TipoSaltos.Nenufar)
@@ -216,13 +216,13 @@ public class Frog : MonoBehaviour
                     {
                         animation.CrossFade(animIdle.name);
                         if (originalLayer == 29)
-                            (this as Component).rigidbody.isKinematic = false;
+                            rigidbody.isKinematic = false;
                         if (Time.time >= startTime + pausa1)
                         {
                             // A hop starts only once z speed drops below 0.25. Until then
                             // startTime advances with the clock, keeping t near zero when the hop
                             // begins.
-                            if (Mathf.Abs((this as Component).rigidbody.velocity.z) < 0.25f)
+                            if (Mathf.Abs(rigidbody.velocity.z) < 0.25f)
                             {
                                 saltando = true;
                                 // FX volume is read as a percentage: 50 gives 0.3.
@@ -242,7 +242,7 @@ public class Frog : MonoBehaviour
                     else
                     {
                         if (originalLayer == 29)
-                            (this as Component).rigidbody.isKinematic = true;
+                            rigidbody.isKinematic = true;
                         float t = Time.time - (startTime + pausa1);
 
                         if (t < 1.0f)
@@ -278,7 +278,7 @@ public class Frog : MonoBehaviour
                             // Unparenting first keeps the pad's motion from dragging the frog
                             // mid-leap.
                             saltando = true;
-                            (this as Component).transform.parent = null;
+                            transform.parent = null;
                             animation[animJump.name].speed = 3;
                             animation.clip = animJump;
                             animation.Play();

@@ -15,7 +15,7 @@ public class Interrogacion : MonoBehaviour
     {
         // renderer.materials returns per-object instances. The renderer needs at least two
         // materials.
-        mats = (transform as Component).renderer.materials;
+        mats = renderer.materials;
         rojo = mats[0];
         negro = mats[1];
 

@@ -26,7 +26,7 @@ public class SelectionSphere : MonoBehaviour
 	{
 		// Clicks count only while the main script grants control. Touch input on iPhone is never
 		// read, so no selection happens there.
-		if (((IslaBombaScript)mainScript).@GetControl())
+		if (((IslaBombaScript)mainScript).GetControl())
 		{
 			Vector2 inputTouchPos = new Vector2();
 			bool touchedScreen = false;
@@ -44,7 +44,7 @@ public class SelectionSphere : MonoBehaviour
 				if (this.collider.Raycast (ray, out hit, 1000.0f))
 				{
 					Debug.Log("Hit detected on object " + name + " at point " + hit.point);
-					((IslaBombaScript)mainScript).@SetSelectedCharacter(transform.parent.gameObject);
+					((IslaBombaScript)mainScript).SetSelectedCharacter(transform.parent.gameObject);
 				}
 			}
 		}

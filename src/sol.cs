@@ -77,7 +77,7 @@ public class Sol : MonoBehaviour
 		
 			audio.volume = Preferences.GetFXVolume()/100f;
 			audio.Play();
-			((IslaBombaScript)mainScript).@CogeSol(gameObject.name);
+			((IslaBombaScript)mainScript).CogeSol(gameObject.name);
 
 			GameObject.Find("/HUD/MetaObjects/SolPos").transform.position = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z);
 			

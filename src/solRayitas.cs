@@ -49,14 +49,14 @@ public class SolRayitas : MonoBehaviour
 			hecho = true;
 			AtomizerEffect atm = Atomizer.CreateEffect();
 			Smolder smolderTag = new Smolder();
-			smolderTag.@SmolderColour = new Color32( 255, 255, 17, 146 );
-			smolderTag.@BurntColour = new Color32( 238, 32, 156, 180 );
-			smolderTag.@EndColour = (Color32)(new Color( 0, 0, 0, 0 	 ) );
-			smolderTag.@SmolderDuration = 0.15f;
-			smolderTag.@BurntDuration = 0.25f;
-			smolderTag.@Smoothness = 0.21f;
-			smolderTag.@DispersionForce = 0.27f;
-			smolderTag.@SmolderSpeed = 4.5f;
+			smolderTag.SmolderColour = new Color32( 255, 255, 17, 146 );
+			smolderTag.BurntColour = new Color32( 238, 32, 156, 180 );
+			smolderTag.EndColour = new Color32( 0, 0, 0, 0 );
+			smolderTag.SmolderDuration = 0.15f;
+			smolderTag.BurntDuration = 0.25f;
+			smolderTag.Smoothness = 0.21f;
+			smolderTag.DispersionForce = 0.27f;
+			smolderTag.SmolderSpeed = 4.5f;
 			atm = atm.Combine(smolderTag);
 			
 			atm.tag = "BorrarInGame";
