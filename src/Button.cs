@@ -1,5 +1,3 @@
-#pragma warning disable 168
-#pragma warning disable 219
 using System;
 using UnityEngine;
 

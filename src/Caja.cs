@@ -19,10 +19,6 @@ public class Caja : MonoBehaviour
 
 	public AudioClip sonidoEmpujar;
 
-	public Caja()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}

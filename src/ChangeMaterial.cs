@@ -25,10 +25,6 @@ public class ChangeMaterial : MonoBehaviour
 
 	public Material materialNubes;
 
-	public ChangeMaterial()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}

@@ -196,8 +196,4 @@ public class ChangeMaterial2 : MonoBehaviour
 				}
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -15,8 +15,4 @@ public class CheckRapida : MonoBehaviour
 				Object.Destroy(gameObject);
 			}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

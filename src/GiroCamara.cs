@@ -1,5 +1,3 @@
-#pragma warning disable 168
-#pragma warning disable 219
 using System;
 using UnityEngine;
 
@@ -10,10 +8,6 @@ public class GiroCamara : MonoBehaviour {
 	
 	public GameObject target;
 	
-	public GiroCamara ()
-	{
-	}
-
 	public virtual void  Start ()
 	{
 		startTime = Time.time;
@@ -23,8 +17,7 @@ public class GiroCamara : MonoBehaviour {
 	{
 		float tiempo = Time.time - startTime;
 		// Restarting the clock every hour, by whole laps, keeps the angle value small without a jump.
-		bool condition = tiempo > 3600;
-		if (condition)
+		if (tiempo > 3600)
 		{
 			tiempo %= 2 * Mathf.PI * 10f;
 			startTime = Time.time - tiempo;
@@ -33,19 +26,15 @@ public class GiroCamara : MonoBehaviour {
 		float tiempo2 = tiempo / 10f;
 		float x = 50 * Mathf.Cos(tiempo2);
 		Vector3 auxTransform = transform.position;
-		float auxPosition;
-		auxPosition = x;
-		auxTransform.x = auxPosition;
+		auxTransform.x = x;
 		transform.position = auxTransform;
 		float z = 50 * Mathf.Sin(tiempo2);
 		auxTransform = transform.position;
-		auxPosition = z;
-		auxTransform.z = auxPosition;
+		auxTransform.z = z;
 		transform.position = auxTransform;
 		float y = 17.5f;
 		auxTransform = transform.position;
-		auxPosition = y;
-		auxTransform.y = auxPosition;
+		auxTransform.y = y;
 		transform.position = auxTransform;
 		transform.LookAt(Vector3.zero);
 	}

@@ -1,5 +1,3 @@
-#pragma warning disable 168
-#pragma warning disable 219
 using System;
 using UnityEngine;
 
@@ -29,8 +27,7 @@ public class GiroCamara2 : MonoBehaviour {
 	{
 		float tiempo = Time.time - startTime;
 		// Restarting the clock every hour, by whole laps, keeps the angle value small without a jump.
-		bool condition = tiempo > 3600;
-		if (condition)
+		if (tiempo > 3600)
 		{
 			tiempo %= 2 * Mathf.PI / velocidad;
 			startTime = Time.time - tiempo;
@@ -40,14 +37,11 @@ public class GiroCamara2 : MonoBehaviour {
 		// target must be assigned, or this throws every frame.
 		float x = target.transform.position.x + distance * Mathf.Cos(tiempo2);
 		Vector3 auxTransform = transform.position;
-		float auxPosition;
-		auxPosition = x;
-		auxTransform.x = auxPosition;
+		auxTransform.x = x;
 		transform.position = auxTransform;
 		float z = target.transform.position.z + distance * Mathf.Sin(tiempo2);
 		auxTransform = transform.position;
-		auxPosition = z;
-		auxTransform.z = auxPosition;
+		auxTransform.z = z;
 		transform.position = auxTransform;
 		// Aims 1.25 units above the target's pivot.
 		Vector3 lookPoint = new Vector3(target.transform.position.x, target.transform.position.y + 1.25f, target.transform.position.z);

@@ -71,8 +71,4 @@ public class HideOrNot : MonoBehaviour
 			started = true;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

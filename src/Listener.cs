@@ -830,7 +830,4 @@ public class Listener : MonoBehaviour {
 			this.transform.eulerAngles = rotacion1;
 		}
 	}
-	
-	public virtual void Main() {
-	}
 }

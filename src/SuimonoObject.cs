@@ -1403,8 +1403,4 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		return outFloat;
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }
