@@ -71,8 +71,7 @@ public class Button : MonoBehaviour {
 	{
 		// Lerp clamps the fraction to 1. Example: 0.48 units at speed 10 takes 0.048 s, and at
 		// speed 5 takes 0.096 s.
-		bool condition = Vector3.Distance(transform.localPosition, endMarker) <= 0.01f;
-		if (!condition)
+		if (Vector3.Distance(transform.localPosition, endMarker) > 0.01f)
 		{
 			float distCovered = (Time.time - startTime) * speed;
 			float fracJourney = distCovered / journeyLength;
@@ -83,8 +82,7 @@ public class Button : MonoBehaviour {
 	public virtual void  Pulsar ()
 	{
 		// Only the change from released to pressed acts, so repeated calls while held do nothing.
-		bool condition = !pulsado;
-		if (condition)
+		if (!pulsado)
 		{
 			pulsado = true;
 			Debug.Log("Pulsado");
@@ -105,90 +103,55 @@ public class Button : MonoBehaviour {
 			Debug.Log("listeners=" + listeners + ", listener1=" + listener1);
 			string suffix = string.Empty;
 			// With especial19 set, listeners receive "Activar2" instead of "Activar".
-			bool condition1 = especial19;
-			if (condition1)
+			if (especial19)
 			{
 				suffix = "2";
 			}
 			// Slot n is used only when listeners is at least n, so slots beyond the count are
 			// ignored even if assigned. The button's own GameObject goes along as the message
 			// argument.
-			bool condition2 = (listener1 != null) && listeners > 0;
-			if (condition2)
+			if (listener1 != null && listeners > 0)
 			{
-				GameObject listener11 = listener1;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener11.SendMessage(message, gameObject);
+				listener1.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition3 = (listener2 != null) && listeners > 1;
-			if (condition3)
+			if (listener2 != null && listeners > 1)
 			{
-				GameObject listener21 = listener2;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener21.SendMessage(message, gameObject);
+				listener2.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition4 = (listener3 != null) && listeners > 2;
-			if (condition4)
+			if (listener3 != null && listeners > 2)
 			{
-				GameObject listener31 = listener3;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener31.SendMessage(message, gameObject);
+				listener3.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition5 = (listener4 != null) && listeners > 3;
-			if (condition5)
+			if (listener4 != null && listeners > 3)
 			{
-				GameObject listener41 = listener4;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener41.SendMessage(message, gameObject);
+				listener4.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition6 = (listener5 != null) && listeners > 4;
-			if (condition6)
+			if (listener5 != null && listeners > 4)
 			{
-				GameObject listener51 = listener5;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener51.SendMessage(message, gameObject);
+				listener5.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition7 = (listener6 != null) && listeners > 5;
-			if (condition7)
+			if (listener6 != null && listeners > 5)
 			{
-				GameObject listener61 = listener6;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener61.SendMessage(message, gameObject);
+				listener6.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition8 = (listener7 != null) && listeners > 6;
-			if (condition8)
+			if (listener7 != null && listeners > 6)
 			{
-				GameObject listener71 = listener7;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener71.SendMessage(message, gameObject);
+				listener7.SendMessage("Activar" + suffix, gameObject);
 			}
-			bool condition9 = (listener8 != null) && listeners > 7;
-			if (condition9)
+			if (listener8 != null && listeners > 7)
 			{
-				GameObject listener81 = listener8;
-				string message = "Activar" + suffix;
-				GameObject gameObject = base.transform.gameObject;
-				listener81.SendMessage(message, gameObject);
+				listener8.SendMessage("Activar" + suffix, gameObject);
 			}
 		}
 	}
 	
 	public virtual void  NoPulsar ()
 	{
-		bool condition = pulsado;
-		if (condition)
+		if (pulsado)
 		{
 			pulsado = false;
 			Debug.Log("No Pulsado");
-			bool condition1 = misterio;
-			if (condition1)
+			if (misterio)
 			{
 				// A misterio button is not driven back out and sends no "Desactivar", but pulsado
 				// is already cleared.
@@ -199,48 +162,39 @@ public class Button : MonoBehaviour {
 			endMarker = absoluteStartMarker;
 			journeyLength = Vector3.Distance(startMarker, endMarker);
 			// During Reset the button returns at double speed without telling its listeners.
-			bool condition2 = !reseteando;
-			if (condition2)
+			if (!reseteando)
 			{
 				speed = 5f;
-				bool condition3 = (listener1 != null) && listeners > 0;
-				if (condition3)
+				if (listener1 != null && listeners > 0)
 				{
 					// Unlike "Activar", this message carries no argument.
 					listener1.SendMessage("Desactivar");
 				}
-				bool condition4 = (listener2 != null) && listeners > 1;
-				if (condition4)
+				if (listener2 != null && listeners > 1)
 				{
 					listener2.SendMessage("Desactivar");
 				}
-				bool condition5 = (listener3 != null) && listeners > 2;
-				if (condition5)
+				if (listener3 != null && listeners > 2)
 				{
 					listener3.SendMessage("Desactivar");
 				}
-				bool condition6 = (listener4 != null) && listeners > 3;
-				if (condition6)
+				if (listener4 != null && listeners > 3)
 				{
 					listener4.SendMessage("Desactivar");
 				}
-				bool condition7 = (listener5 != null) && listeners > 4;
-				if (condition7)
+				if (listener5 != null && listeners > 4)
 				{
 					listener5.SendMessage("Desactivar");
 				}
-				bool condition8 = (listener6 != null) && listeners > 5;
-				if (condition8)
+				if (listener6 != null && listeners > 5)
 				{
 					listener6.SendMessage("Desactivar");
 				}
-				bool condition9 = (listener7 != null) && listeners > 6;
-				if (condition9)
+				if (listener7 != null && listeners > 6)
 				{
 					listener7.SendMessage("Desactivar");
 				}
-				bool condition10 = (listener8 != null) && listeners > 7;
-				if (condition10)
+				if (listener8 != null && listeners > 7)
 				{
 					listener8.SendMessage("Desactivar");
 				}
