@@ -177,39 +177,39 @@ public class Listener : MonoBehaviour {
 			this.animation.playAutomatically = false;
 			
 			// Añadimos las animaciones de cada estado
-			if(estados > 0 && (bool)animacion1) {
+			if(estados > 0 && animacion1) {
 				this.animation.AddClip(animacion1, animacion1.name);
 				this.animation[animacion1.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(estados > 1 && (bool)animacion2) { 
+			if(estados > 1 && animacion2) { 
 				this.animation.AddClip(animacion2, animacion2.name);
 				this.animation[animacion2.name].wrapMode = WrapMode.ClampForever;
 			}			
-			if(estados > 2 && (bool)animacion3) {
+			if(estados > 2 && animacion3) {
 				this.animation.AddClip(animacion3, animacion3.name);
 				this.animation[animacion3.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(estados > 3 && (bool)animacion4) {
+			if(estados > 3 && animacion4) {
 				this.animation.AddClip(animacion4, animacion4.name);
 				this.animation[animacion4.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(estados > 4 && (bool)animacion5) {
+			if(estados > 4 && animacion5) {
 				this.animation.AddClip(animacion5, animacion5.name);
 				this.animation[animacion5.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(estados > 5 && (bool)animacion6) {
+			if(estados > 5 && animacion6) {
 				this.animation.AddClip(animacion6, animacion6.name);
 				this.animation[animacion6.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(estados > 6 && (bool)animacion7) {
+			if(estados > 6 && animacion7) {
 				this.animation.AddClip(animacion7, animacion7.name);
 				this.animation[animacion7.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(estados > 7 && (bool)animacion8) {
+			if(estados > 7 && animacion8) {
 				this.animation.AddClip(animacion8, animacion8.name);
 				this.animation[animacion8.name].wrapMode = WrapMode.ClampForever;
 			}
-			if(volver && (bool)animacionVolver) {
+			if(volver && animacionVolver) {
 				this.animation.AddClip(animacionVolver, animacionVolver.name);
 				this.animation[animacionVolver.name].wrapMode = WrapMode.ClampForever;
 			}
@@ -245,7 +245,7 @@ public class Listener : MonoBehaviour {
 		// are reached and moving is still set.
 		if(tipo == TipoMovimiento.Manual) {
 			if(Vector3.Distance(transform.position, endMarker) > 0.01f) {
-				if((bool)particle) particle.Play();
+				if(particle) particle.Play();
 				// fracJourney grows from 0 as time passes; for example speed 2 and journeyLength 4
 				// reach 1.0 after 2 seconds. Lerp clamps past 1, so the part settles on endMarker.
 				// A journeyLength of 0 divides to infinity or NaN, but the distance test above
@@ -255,7 +255,7 @@ public class Listener : MonoBehaviour {
 				this.transform.position = Vector3.Lerp(startMarker, endMarker, fracJourney);
 			}
 			else if(Quaternion.Angle(transform.rotation, Quaternion.Euler(endRotationMarker)) > 1.0f) { 
-				if((bool)particle) particle.Play();
+				if(particle) particle.Play();
 				// Rotation reuses the same startTime as the position phase, so the time spent
 				// sliding already counts toward rotFracJourney; rotation may snap quickly once the
 				// slide ends.
@@ -273,13 +273,13 @@ public class Listener : MonoBehaviour {
 					// The arrival sound is always sonidoLlegar2, whichever state was reached.
 					audio.PlayOneShot(sonidoLlegar2);
 				}				
-				if((bool)particle && particle.isPlaying) particle.Stop();
+				if(particle && particle.isPlaying) particle.Stop();
 			}
 		}
 		else if(tipo == TipoMovimiento.Incremental) {
 			// Si es pulsado el boton correspondiente y no ha llegado al final realiza el movimiento
 			if(botonActual == boton && (deltaRotacion.x - rotated > 1)) {
-				if((bool)particle) particle.Play();
+				if(particle) particle.Play();
 				// Large turns of 100 degrees or more spin twice as fast: with speed 5 that is 40
 				// degrees per second instead of 20.
 				float grade = (deltaRotacion.x >= 100)? 8f:4f;
@@ -306,7 +306,7 @@ public class Listener : MonoBehaviour {
 					audio.volume = Preferences.GetFXVolume () / 100f;
 					audio.PlayOneShot(sonidoLlegar2);
 				}
-				if((bool)particle && particle.isPlaying) particle.Stop();
+				if(particle && particle.isPlaying) particle.Stop();
 			}
 		}
 	}
@@ -336,7 +336,7 @@ public class Listener : MonoBehaviour {
 	/// </summary>
 	public virtual void Activar(GameObject bot) {
 		if(!zoomOut) {
-			if(((IslaBombaScript)mainScript).level == 19 && ((IslaBombaScript)mainScript).numeroJugadores != 1) {
+			if(mainScript.level == 19 && ((IslaBombaScript)mainScript).numeroJugadores != 1) {
 				mainScript.OtroZoomOut();
 				mainScript.VolverDelOtroZoomOut();
 			}
@@ -356,7 +356,7 @@ public class Listener : MonoBehaviour {
 	
 	public virtual void Activar2(GameObject bot) {
 		if(!zoomOut) {
-			if(((IslaBombaScript)mainScript).level == 19 && ((IslaBombaScript)mainScript).numeroJugadores != 1) {
+			if(mainScript.level == 19 && ((IslaBombaScript)mainScript).numeroJugadores != 1) {
 				mainScript.OtroZoomOut2();
 				mainScript.VolverDelOtroZoomOut();
 			}
@@ -397,7 +397,7 @@ public class Listener : MonoBehaviour {
 				speed = velocidad1;
 				journeyLength = Vector3.Distance(startMarker, endMarker);
 				rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-				if((bool)sonido1) {
+				if(sonido1) {
 					this.audio.loop = sonidoBucle1;
 					this.audio.clip = sonido1;
 					this.audio.pitch = 0.75f;
@@ -432,7 +432,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion1.name);
 					}
-					if((bool)sonido1) {
+					if(sonido1) {
 						this.audio.loop = sonidoBucle1;
 						this.audio.clip = sonido1;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -446,7 +446,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion2.name);
 					}
-					if((bool)sonido2) {
+					if(sonido2) {
 						this.audio.loop = sonidoBucle2;
 						this.audio.clip = sonido2;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -460,7 +460,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion3.name);
 					}
-					if((bool)sonido3) {
+					if(sonido3) {
 						this.audio.loop = sonidoBucle3;
 						this.audio.clip = sonido3;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -474,7 +474,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion4.name);
 					}
-					if((bool)sonido4) {
+					if(sonido4) {
 						this.audio.loop = sonidoBucle4;
 						this.audio.clip = sonido4;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -488,7 +488,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion5.name);
 					}
-					if((bool)sonido5) {
+					if(sonido5) {
 						this.audio.loop = sonidoBucle5;
 						this.audio.clip = sonido5;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -502,7 +502,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion6.name);
 					}
-					if((bool)sonido6) {
+					if(sonido6) {
 						this.audio.loop = sonidoBucle6;
 						this.audio.clip = sonido6;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -516,7 +516,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion7.name);
 					}
-					if((bool)sonido7) {
+					if(sonido7) {
 						this.audio.loop = sonidoBucle7;
 						this.audio.clip = sonido7;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -530,7 +530,7 @@ public class Listener : MonoBehaviour {
 					else {
 						animation.Play(animacion8.name);
 					}
-					if((bool)sonido8) {
+					if(sonido8) {
 						this.audio.loop = sonidoBucle8;
 						this.audio.clip = sonido8;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -572,7 +572,7 @@ public class Listener : MonoBehaviour {
 					startTime = Time.time;
 					endMarker = posicion1;
 					endRotationMarker = rotacion1;
-					if((bool)sonido1) {
+					if(sonido1) {
 						this.audio.loop = sonidoBucle1;
 						this.audio.clip = sonido1;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -594,7 +594,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido2) {
+					if(sonido2) {
 						this.audio.loop = sonidoBucle2;
 						this.audio.clip = sonido2;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -611,7 +611,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido3) {
+					if(sonido3) {
 						this.audio.loop = sonidoBucle3;
 						this.audio.clip = sonido3;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -628,7 +628,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido4) {
+					if(sonido4) {
 						this.audio.loop = sonidoBucle4;
 						this.audio.clip = sonido4;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -645,7 +645,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido5) {
+					if(sonido5) {
 						this.audio.loop = sonidoBucle5;
 						this.audio.clip = sonido5;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -662,7 +662,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido6) {
+					if(sonido6) {
 						this.audio.loop = sonidoBucle6;
 						this.audio.clip = sonido6;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -679,7 +679,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido7) {
+					if(sonido7) {
 						this.audio.loop = sonidoBucle7;
 						this.audio.clip = sonido7;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -696,7 +696,7 @@ public class Listener : MonoBehaviour {
 					
 					journeyLength = Vector3.Distance(startMarker, endMarker);
 					rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-					if((bool)sonido8) {
+					if(sonido8) {
 						this.audio.loop = sonidoBucle8;
 						this.audio.clip = sonido8;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -714,7 +714,7 @@ public class Listener : MonoBehaviour {
 		// to zoomOutPosition; every other level goes straight back to the normal zoom.
 		if(volver) {
 			if(!zoomOut) {
-				if(((IslaBombaScript)mainScript).level == 19 && ((IslaBombaScript)mainScript).numeroJugadores != 1) {
+				if(mainScript.level == 19 && ((IslaBombaScript)mainScript).numeroJugadores != 1) {
 				mainScript.OtroZoomOut();
 				mainScript.VolverDelOtroZoomOut();
 				}
@@ -723,7 +723,7 @@ public class Listener : MonoBehaviour {
 				mainScript.BackToTargetDelayed();
 				}
 			}
-			else if(((IslaBombaScript)mainScript).level == 17) {
+			else if(mainScript.level == 17) {
 				mainScript.zoomOut(zoomOutPosition);
 				mainScript.BackToZoomDelayed();
 			}
@@ -734,7 +734,7 @@ public class Listener : MonoBehaviour {
 		}
 		
 		if(tipo == TipoMovimiento.Animacion) {
-			if(volver && (bool)animacionVolver) {
+			if(volver && animacionVolver) {
 					// Lo PONEMOS AL PRINCIPIO!!
 					estadoActual = 0;
 					if(animation.isPlaying) {
@@ -745,7 +745,7 @@ public class Listener : MonoBehaviour {
 						Debug.Log("No IsPLaying");
 						animation.Play(animacionVolver.name);
 					}
-					if((bool)sonidoVolver) {
+					if(sonidoVolver) {
 						this.audio.loop = sonidoVolverBucle;
 						this.audio.clip = sonidoVolver;
 						this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -769,7 +769,7 @@ public class Listener : MonoBehaviour {
 				
 				journeyLength = Vector3.Distance(startMarker, endMarker);
 				rotationLength = Quaternion.Angle(Quaternion.Euler(startRotationMarker), Quaternion.Euler(endRotationMarker));
-				if((bool)sonidoVolver) {
+				if(sonidoVolver) {
 					this.audio.loop = sonidoVolverBucle;
 					this.audio.clip = sonidoVolver;
 					this.audio.volume = Preferences.GetFXVolume () / 100f;
@@ -786,7 +786,7 @@ public class Listener : MonoBehaviour {
 		volviendo = false;
 		// A move cut short by the reset takes its looping sound and particle with it.
 		if(audio.isPlaying) audio.Stop();
-		if((bool)particle) particle.Stop();
+		if(particle) particle.Stop();
 		if (tipo == TipoMovimiento.Animacion) {
 			estadoActual = 0;
 			
