@@ -217,12 +217,12 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		this.presetFile = "/Resources/_PRESETS.txt";
 		if ((UnityEngine.GameObject.Find("SUIMONO_Module") != null))
 		{
-			this.suimonoModuleObject = ((UnityEngine.GameObject)UnityEngine.GameObject.Find("SUIMONO_Module")).gameObject;
+			this.suimonoModuleObject = UnityEngine.GameObject.Find("SUIMONO_Module");
 		}
-		this.thisSuimonoObject = ((UnityEngine.GameObject)((UnityEngine.Transform)this.transform.Find("Suimono_Object")).gameObject);
-		this.suimonoScaleObject = ((UnityEngine.GameObject)((UnityEngine.Transform)this.transform.Find("Suimono_ObjectScale")).gameObject);
-		this.reflectionObject = ((UnityEngine.GameObject)((UnityEngine.Transform)this.transform.Find("Suimono_reflectionObject")).gameObject);
-		this.shorelineObject = ((UnityEngine.GameObject)((UnityEngine.Transform)this.transform.Find("Suimono_shorelineObject")).gameObject);
+		this.thisSuimonoObject = this.transform.Find("Suimono_Object").gameObject;
+		this.suimonoScaleObject = this.transform.Find("Suimono_ObjectScale").gameObject;
+		this.reflectionObject = this.transform.Find("Suimono_reflectionObject").gameObject;
+		this.shorelineObject = this.transform.Find("Suimono_shorelineObject").gameObject;
 		this.shorelineComponent = (Suimono_flowGenerator)this.shorelineObject.GetComponent(typeof(Suimono_flowGenerator));
 		this.renderTex = new UnityEngine.RenderTexture(512, 512, 16, UnityEngine.RenderTextureFormat.ARGB32);
 		this.objectRingsTime = (float[])this.objectRingsTimes.ToBuiltin(typeof(float));
@@ -502,7 +502,7 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 				// Without a Rigidbody, velocity defaults to (1,1,1). The ripple rotation then
 				// follows that default whenever rippleSensitivity is 1 or less.
 				UnityEngine.Vector3 currVelocity = new UnityEngine.Vector3(1f, 1f, 1f);
-				if ((bool)this.CurrentColliders[i].gameObject.GetComponent<UnityEngine.Rigidbody>())
+				if (this.CurrentColliders[i].gameObject.GetComponent<UnityEngine.Rigidbody>())
 				{
 					currVelocity = this.CurrentColliders[i].gameObject.GetComponent<UnityEngine.Rigidbody>().velocity;
 				}
@@ -536,7 +536,7 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 					{
 						splashRotation = currRippleObj.splashRingsRotation;
 					}
-					if (((bool)currRippleObj.alwaysEmitRipples || (bool)this.moduleSplashObject.alwaysEmitRipples))
+					if (currRippleObj.alwaysEmitRipples || this.moduleSplashObject.alwaysEmitRipples)
 					{
 						useEffect = true;
 					}
@@ -1038,31 +1038,31 @@ public class SuimonoObject : UnityEngine.MonoBehaviour
 		// Each channel is written with "0.00", giving exactly 4 characters for values from 0 to
 		// 9.99. That keeps every color at the 21-character width the readers index by. A negative
 		// or 10+ channel would widen the field and shift every later offset.
-		string setTextColor = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_HighColor");
-		string setTextColor2 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor2 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_LowColor");
-		string setTextColor3 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor3 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_DepthColorR");
-		string setTextColor4 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor4 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_DepthColorG");
-		string setTextColor5 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor5 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_DepthColorB");
-		string setTextColor6 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor6 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_SpecColorH");
-		string setTextColor7 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor7 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_SpecColorL");
-		string setTextColor8 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor8 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_DynReflColor");
-		string setTextColor9 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor9 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_FoamColor");
-		string setTextColor10 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor10 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.thisSuimonoObject.GetComponent<UnityEngine.Renderer>().sharedMaterial.GetColor("_EdgeColor");
-		string setTextColor11 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor11 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		tempColor = this.underwaterColor;
-		string setTextColor12 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
-		tempColor = (UnityEngine.Color)this.tideColor;
-		string setTextColor13 = (((((((("(" + System.Convert.ToString(((float)(tempColor.r)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.g)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.b)).ToString("0.00"))) + ",") + System.Convert.ToString(((float)(tempColor.a)).ToString("0.00"))) + ")");
+		string setTextColor12 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
+		tempColor = this.tideColor;
+		string setTextColor13 = "(" + tempColor.r.ToString("0.00") + "," + tempColor.g.ToString("0.00") + "," + tempColor.b.ToString("0.00") + "," + tempColor.a.ToString("0.00") + ")";
 		// Each float is written with "00.000": 6 characters for values from 0 to 99.999. That
 		// matches the 6-character reads in PresetLoad and PresetGetFloat, and values outside that
 		// range change the width and misalign the rest of the record. Example: 0.125 becomes
