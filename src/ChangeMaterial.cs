@@ -47,9 +47,8 @@ public class ChangeMaterial : MonoBehaviour
 		renderer.sharedMaterial.mainTextureScale = new Vector2(24f, 24f);
 		// Children are matched by name: "hierbaArbol*" gets a new shader and tint, "flor" gets its
 		// "Flor" child shown with the animation playing, and "seta" is moved along z.
-		foreach (object item in transform)
+		foreach (Transform child in transform)
 		{
-			var child = item as Transform;
 			if (child.gameObject.name.StartsWith("hierbaArbol"))
 			{
 				// Only the first material of each grass renderer is changed.
@@ -58,9 +57,8 @@ public class ChangeMaterial : MonoBehaviour
 			}
 			else if (child.gameObject.name.Equals("flor"))
 			{
-				foreach (object subItem in child)
+				foreach (Transform florChild in child)
 				{
-					var florChild = subItem as Transform;
 					if (florChild.gameObject.name.Equals("Flor"))
 					{
 						florChild.gameObject.SetActive(true);
@@ -70,9 +68,8 @@ public class ChangeMaterial : MonoBehaviour
 			}
 			else if (child.gameObject.name.Equals("seta"))
 			{
-				float setaZ = -6.476824f;
 				Vector3 localPosition = child.localPosition;
-				localPosition.z = setaZ;
+				localPosition.z = -6.476824f;
 				child.localPosition = localPosition;
 			}
 		}
@@ -95,9 +92,8 @@ public class ChangeMaterial : MonoBehaviour
 		renderer.sharedMaterial.SetFloat("_ZSmooth", 2f);
 		renderer.sharedMaterial.mainTexture = nightTexture;
 		renderer.sharedMaterial.mainTextureScale = new Vector2(16f, 16f);
-		foreach (object item in transform)
+		foreach (Transform child in transform)
 		{
-			var child = item as Transform;
 			if (child.gameObject.name.StartsWith("hierbaArbol"))
 			{
 				child.renderer.sharedMaterials[0].shader = shaderHierbasNight;
@@ -105,9 +101,8 @@ public class ChangeMaterial : MonoBehaviour
 			}
 			else if (child.gameObject.name.Equals("flor"))
 			{
-				foreach (object subItem in child)
+				foreach (Transform florChild in child)
 				{
-					var florChild = subItem as Transform;
 					if (florChild.gameObject.name.Equals("Flor"))
 					{
 						// The animation is stopped before the flower is deactivated.
@@ -118,9 +113,8 @@ public class ChangeMaterial : MonoBehaviour
 			}
 			else if (child.gameObject.name.Equals("seta"))
 			{
-				float setaZ = -4.279069f;
 				Vector3 localPosition = child.localPosition;
-				localPosition.z = setaZ;
+				localPosition.z = -4.279069f;
 				child.localPosition = localPosition;
 			}
 		}
