@@ -43,19 +43,19 @@ public class ApplyEffects : MonoBehaviour
 		// plus bloom on the map camera.
 		if (QualitySettings.names[QualitySettings.GetQualityLevel()].Equals("Ultra"))
 		{
-			SSAOEffect sSAOEffect = (SSAOEffect)mainObject.GetComponent(typeof(SSAOEffect));
-			if (sSAOEffect == null)
+			SSAOEffect ssaoEffect = (SSAOEffect)mainObject.GetComponent(typeof(SSAOEffect));
+			if (ssaoEffect == null)
 			{
-				sSAOEffect = (SSAOEffect)mainObject.AddComponent(typeof(SSAOEffect));
-				sSAOEffect.m_Radius = 0.4f;
-				sSAOEffect.m_SampleCount = SSAOEffect.SSAOSamples.Medium;
-				sSAOEffect.m_OcclusionIntensity = 0.75f;
-				sSAOEffect.m_Blur = 2;
-				sSAOEffect.m_Downsampling = 2;
-				sSAOEffect.m_OcclusionAttenuation = 1f;
-				sSAOEffect.m_MinZ = 0.01f;
-				sSAOEffect.m_SSAOShader = m_SSAOShader;
-				sSAOEffect.m_RandomTexture = m_RandomTexture;
+				ssaoEffect = (SSAOEffect)mainObject.AddComponent(typeof(SSAOEffect));
+				ssaoEffect.m_Radius = 0.4f;
+				ssaoEffect.m_SampleCount = SSAOEffect.SSAOSamples.Medium;
+				ssaoEffect.m_OcclusionIntensity = 0.75f;
+				ssaoEffect.m_Blur = 2;
+				ssaoEffect.m_Downsampling = 2;
+				ssaoEffect.m_OcclusionAttenuation = 1f;
+				ssaoEffect.m_MinZ = 0.01f;
+				ssaoEffect.m_SSAOShader = m_SSAOShader;
+				ssaoEffect.m_RandomTexture = m_RandomTexture;
 			}
 			FastBloom backgroundBloom = (FastBloom)cameraBackground.GetComponent(typeof(FastBloom));
 			if (backgroundBloom == null)

@@ -18,7 +18,7 @@ public class Nubes : MonoBehaviour
 		}
 	}
 
-	public virtual void Movemove()
+	public virtual void Move()
 	{
 		Vector3 position = transform.position;
 		// The object drifts along z at 1.25 units per second and wraps from above 200 back to
@@ -35,7 +35,7 @@ public class Nubes : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Movemove();
+		Move();
 			
 		// theCamera stays null when no /Camera was found in Awake.
 		transform.LookAt(theCamera);
