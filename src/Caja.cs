@@ -57,8 +57,8 @@ public class Caja : MonoBehaviour
 				RaycastHit hit = default(RaycastHit);
 				// The sphere has radius 0.75 and reaches 1.5 below the crate, hitting only layer
 				// 11 (mask 2048). The cast is skipped once the game is lost.
-				var flag = Physics.SphereCast(transform.position, 0.75f, -Vector3.up, out hit, 1.5f, 2048);
-				if (flag && !((IslaBombaScript)MainScript.Instance()).GetDerrota())
+				bool hitBelow = Physics.SphereCast(transform.position, 0.75f, -Vector3.up, out hit, 1.5f, 2048);
+				if (hitBelow && !((IslaBombaScript)MainScript.Instance()).GetDerrota())
 				{
 					hit.collider.gameObject.SendMessage("Aplastar");
 				}

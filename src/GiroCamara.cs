@@ -25,17 +25,17 @@ public class GiroCamara : MonoBehaviour {
 		// The angle advances at 0.1 rad/s, so one lap takes about 62.8 s.
 		float tiempo2 = tiempo / 10f;
 		float x = 50 * Mathf.Cos(tiempo2);
-		Vector3 auxTransform = transform.position;
-		auxTransform.x = x;
-		transform.position = auxTransform;
+		Vector3 position = transform.position;
+		position.x = x;
+		transform.position = position;
 		float z = 50 * Mathf.Sin(tiempo2);
-		auxTransform = transform.position;
-		auxTransform.z = z;
-		transform.position = auxTransform;
+		position = transform.position;
+		position.z = z;
+		transform.position = position;
 		float y = 17.5f;
-		auxTransform = transform.position;
-		auxTransform.y = y;
-		transform.position = auxTransform;
+		position = transform.position;
+		position.y = y;
+		transform.position = position;
 		transform.LookAt(Vector3.zero);
 	}
 	

@@ -36,13 +36,13 @@ public class GiroCamara2 : MonoBehaviour {
 		float tiempo2 = tiempo * velocidad;
 		// target must be assigned, or this throws every frame.
 		float x = target.transform.position.x + distance * Mathf.Cos(tiempo2);
-		Vector3 auxTransform = transform.position;
-		auxTransform.x = x;
-		transform.position = auxTransform;
+		Vector3 position = transform.position;
+		position.x = x;
+		transform.position = position;
 		float z = target.transform.position.z + distance * Mathf.Sin(tiempo2);
-		auxTransform = transform.position;
-		auxTransform.z = z;
-		transform.position = auxTransform;
+		position = transform.position;
+		position.z = z;
+		transform.position = position;
 		// Aims 1.25 units above the target's pivot.
 		Vector3 lookPoint = new Vector3(target.transform.position.x, target.transform.position.y + 1.25f, target.transform.position.z);
 		transform.LookAt(lookPoint);

@@ -49,14 +49,14 @@ public class Kebra : MonoBehaviour
         // FixedUpdate destroys the bird once this parent object is gone.
         this.myParent = this.transform.parent.gameObject;
         this.transform.parent = null;
-        GameObject c = GameObject.Find("/Camera");
-        if (!c)
+        GameObject camObj = GameObject.Find("/Camera");
+        if (!camObj)
         {
             Debug.Log("No Camera found");
         }
         else
         {
-            this.mainScript = (MainScript)c.GetComponent(typeof(MainScript));
+            this.mainScript = (MainScript)camObj.GetComponent(typeof(MainScript));
             if (!this.mainScript)
             {
                 Debug.Log("No MainScript found");
